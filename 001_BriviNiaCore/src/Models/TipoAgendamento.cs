@@ -1,0 +1,13 @@
+namespace BriviNia.Core.Models
+{
+    /// <summary>
+    /// Appointment kind.
+    /// </summary>
+    public enum TipoAgendamento
+    {
+        Atendimento,
+        Matricula,
+        Rematricula,
+        Reuniao
+    }
+}

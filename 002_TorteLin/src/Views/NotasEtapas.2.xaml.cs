@@ -1,0 +1,334 @@
+using TorteLin.Interfaces;
+using TorteLin.Models.Core;
+using TorteLin.Support.Telas;
+using Syncfusion.ListView.XForms;
+using System;
+using System.Linq;
+using Xamarin.Essentials;
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+
+namespace TorteLin.Views
+{
+    [XamlCompilation(XamlCompilationOptions.Compile)]
+    public partial class NotasEtapas : ContentPage
+    {
+        StackLayout stkVisibleStudent;
+        StackLayout STKNotas;
+        Picker pckEtapa;
+        SfListView lista;
+        StackLayout EnableFichaAprov;
+        ActivityIndicator actInd;
+
+        public NotasEtapas()
+        {
+            this.BindingContext = this;
+
+            caregaDados();
+            InitializeComponent();
+        }
+
+        private void InitializeComponent()
+        {
+            Title = "Detalhada";
+
+            //NOME DO ALUNO
+            var spanNome = new Span { FontSize = 16, FontAttributes = FontAttributes.Bold, TextColor = Color.Black };
+            spanNome.SetBinding(Span.TextProperty, "alunoSelecionado.Nome");
+            var textoAluno = new FormattedString();
+            textoAluno.Spans.Add(new Span { Text = "Aluno: ", TextColor = Color.Black });
+            textoAluno.Spans.Add(spanNome);
+            var lblAluno = new Label { MaxLines = 1, FormattedText = textoAluno };
+
+            stkVisibleStudent = new StackLayout { Orientation = StackOrientation.Horizontal, Margin = new Thickness(5, 5, 0, 20) };
+            stkVisibleStudent.Children.Add(lblAluno);
+
+            //SELEÇÃO DA ETAPA
+            var grdEtapa = new Grid();
+            grdEtapa.RowDefinitions.Add(new RowDefinition { Height = GridLength.Auto });
+            grdEtapa.Children.Add(new Label
+            {
+                Text = "\uE5CF",
+                HorizontalTextAlignment = TextAlignment.End,
+                VerticalTextAlignment = TextAlignment.Center,
+                FontFamily = "Material",
+                TextColor = Color.Black,
+                FontSize = 30
+            });
+
+            pckEtapa = new Picker { Title = "Selecione uma Etapa" };
+            pckEtapa.SetBinding(Picker.ItemsSourceProperty, "listaEtapas");
+            pckEtapa.SetBinding(Picker.SelectedItemProperty, "etapaSelecionada", BindingMode.TwoWay);
+            pckEtapa.SelectedIndexChanged += pckEtapa_OnSelectedIndexChanged;
+            pckEtapa.ItemDisplayBinding = new Binding("Nome");
+            pckEtapa.HorizontalTextAlignment = TextAlignment.Center;
+            grdEtapa.Children.Add(pckEtapa);
+
+            var frmEtapa = new Frame
+            {
+                HorizontalOptions = LayoutOptions.FillAndExpand,
+                Padding = new Thickness(0, 0, 0, -7),
+                CornerRadius = 5,
+                Margin = new Thickness(10, 0, 10, 5),
+                Content = grdEtapa
+            };
+
+            //LISTA DAS DISCIPLINAS
+            lista = new SfListView();
+            lista.SetBinding(SfListView.ItemsSourceProperty, "listGrupoEtapasHorizontal");
+            lista.HorizontalOptions = LayoutOptions.FillAndExpand;
+            lista.VerticalOptions = LayoutOptions.FillAndExpand;
+            lista.AutoFitMode = AutoFitMode.DynamicHeight;
+            lista.ItemSpacing = new Thickness(5);
+            lista.SelectionMode = Syncfusion.ListView.XForms.SelectionMode.Multiple;
+            lista.ItemTemplate = new DataTemplate(new TemplateDisciplinas { root = this }.LoadDataTemplate);
+
+            //BOLETIM
+            var tapBoletim = new TapGestureRecognizer { NumberOfTapsRequired = 1 };
+            tapBoletim.Tapped += tapBaixarBoletim;
+            var stkBoletim = new StackLayout();
+            stkBoletim.GestureRecognizers.Add(tapBoletim);
+            stkBoletim.Children.Add(new Label
+            {
+                Text = "\uF090",
+                FontFamily = "Material",
+                FontSize = 30,
+                HorizontalOptions = LayoutOptions.CenterAndExpand,
+                TextColor = Color.Black
+            });
+            stkBoletim.Children.Add(new Label { Text = "Boletim", HorizontalOptions = LayoutOptions.Center, TextColor = Color.Black });
+
+            var frmBoletim = new Frame();
+            frmBoletim.SetBinding(VisualElement.IsVisibleProperty, "TelasDisponiveis.Boletim");
+            frmBoletim.BackgroundColor = Color.FromHex("#DEEAF7");
+            frmBoletim.Padding = new Thickness(8);
+            frmBoletim.HorizontalOptions = LayoutOptions.FillAndExpand;
+            frmBoletim.Content = stkBoletim;
+
+            //FICHA DE APROVEITAMENTO
+            var tapFicha = new TapGestureRecognizer { NumberOfTapsRequired = 1 };
+            tapFicha.Tapped += tapFichaAproveitamento;
+            EnableFichaAprov = new StackLayout();
+            EnableFichaAprov.GestureRecognizers.Add(tapFicha);
+            EnableFichaAprov.Children.Add(new Label
+            {
+                Text = "\uF090",
+                FontFamily = "Material",
+                FontSize = 30,
+                HorizontalOptions = LayoutOptions.CenterAndExpand,
+                TextColor = Color.Black
+            });
+            EnableFichaAprov.Children.Add(new Label { Text = "Ficha Aproveitamento", HorizontalOptions = LayoutOptions.Center, TextColor = Color.Black });
+
+            var frmFicha = new Frame();
+            frmFicha.SetBinding(VisualElement.IsVisibleProperty, "TelasDisponiveis.FichaAproveitamento");
+            frmFicha.BackgroundColor = Color.FromHex("#DEEAF7");
+            frmFicha.Padding = new Thickness(5);
+            frmFicha.HorizontalOptions = LayoutOptions.FillAndExpand;
+            frmFicha.Content = EnableFichaAprov;
+
+            var stkBotoes = new StackLayout
+            {
+                Orientation = StackOrientation.Horizontal,
+                VerticalOptions = LayoutOptions.EndAndExpand,
+                Margin = new Thickness(5),
+                Spacing = 15,
+                HeightRequest = 70
+            };
+            stkBotoes.Children.Add(frmBoletim);
+            stkBotoes.Children.Add(frmFicha);
+
+            STKNotas = new StackLayout();
+            STKNotas.Children.Add(frmEtapa);
+            STKNotas.Children.Add(lista);
+            STKNotas.Children.Add(stkBotoes);
+
+            var stkConteudo = new StackLayout();
+            stkConteudo.Children.Add(stkVisibleStudent);
+            stkConteudo.Children.Add(STKNotas);
+
+            //BUSY
+            var stkCarregando = new StackLayout
+            {
+                BackgroundColor = Color.Transparent,
+                HorizontalOptions = LayoutOptions.CenterAndExpand,
+                VerticalOptions = LayoutOptions.CenterAndExpand
+            };
+            RelativeLayout.SetWidthConstraint(stkCarregando, Constraint.RelativeToParent(parent => parent.Width));
+            RelativeLayout.SetHeightConstraint(stkCarregando, Constraint.RelativeToParent(parent => parent.Height));
+
+            actInd = new ActivityIndicator();
+            actInd.SetBinding(ActivityIndicator.IsRunningProperty, "IsBusy");
+            actInd.SetBinding(VisualElement.IsVisibleProperty, "IsBusy");
+            actInd.Color = (Color)Application.Current.Resources["PrimaryColorBackGround"];
+            stkCarregando.Children.Add(actInd);
+
+            var grdPrincipal = new Grid();
+            grdPrincipal.Children.Add(stkConteudo);
+            grdPrincipal.Children.Add(stkCarregando);
+
+            Content = grdPrincipal;
+        }
+
+        public void pckEtapa_OnSelectedIndexChanged(object sender, EventArgs e)
+        {
+            ListarNotas();
+        }
+
+        public async void ListarNotas()
+        {
+            WS_MOBILE.ObterNotasEtapasMDLT obterNotasEtapasMDLT = null;
+            WS_MOBILE.GrupoEtapasMDLT grupoEtapa = new WS_MOBILE.GrupoEtapasMDLT();
+            if (etapaSelecionada != null)
+            {
+                stkVisibleStudent.IsVisible = true;
+
+                //SE A ETAPA SELECIONADA JÁ FOI CARREGADA, VAI PASSAR APENAS OS DADOS PARA A LISTVIEW
+                foreach (WS_MOBILE.GrupoEtapasMDLT item in listGrupoEtapasHorizontal)
+                {
+                    if (item.ListaDisciplinas != null)
+                    {
+                        if (item.NomeEtapa == etapaSelecionada.Nome)
+                        {
+                            lista.ItemsSource = item.ListaDisciplinas.OrderBy(x => x.Disciplina);
+                            return;
+                        }
+                    }
+
+
+                }
+
+                //CONFIGURA O BUSY
+                grupoEtapa.IsCarregando = true;
+                indicator.IsBusy = true;
+
+                //VAI PEGANDO AS NOTAS E AS FALTAS DO ALUNO COM BASE NA ETAPA SELECIONADA 
+
+                obterNotasEtapasMDLT = await new WS_MOBILE().ObterNotasEtapas(alunoSelecionado.Codigo, etapaSelecionada.Codigo, etapaSelecionada.Serie, periodo, etapaSelecionada.Nome);
+                indicator.IsBusy = false;
+                //VALIDAÇÃO PARA CASO O ALUNO SELECIONE A ETAPA E NÃO HÁ NENHUM LANÇAMENTO EM NOTAS OU FALTAS
+                if (obterNotasEtapasMDLT != null)
+                {
+                    grupoEtapa.ListaDisciplinas = new System.Collections.ObjectModel.ObservableCollection<ListaDisciplinas>(obterNotasEtapasMDLT.ActListaDisciplinas);
+                    grupoEtapa.NomeEtapa = etapaSelecionada.Nome;
+                    listGrupoEtapasHorizontal.Add(grupoEtapa);
+
+                    //VAI LISTAR OS ALUNOS POR ETAPA SELECIONADA  VALIDAÇÃO PARA QUE NÃO SE ATUALIZE COM DADOS REPETIDOS
+                    if (grupoEtapa.ListaDisciplinas.Count > 0)
+                    {
+                        await App.Current.MainPage.Navigation.PushModalAsync(new Erro(eMessage.ErroTabelaDuplicada));
+                    }
+
+                    lista.ItemsSource = grupoEtapa.ListaDisciplinas.OrderBy(x => x.Disciplina);
+                    lista.SelectedItem = grupoEtapa.ListaDisciplinas[0];
+
+                }
+            }
+            else
+            {
+                stkVisibleStudent.IsVisible = false;
+
+
+                await App.Current.MainPage.Navigation.PushModalAsync(new Erro(eMessage.ErroNenhumEtapaSelecionada));
+
+            }
+
+        }
+
+        async void tapBaixarBoletim(object sender, EventArgs e)
+        {
+            try
+            {
+                await Support.Support.PermiteDownloadArquivos();
+
+                //CONFIGURA O BUSY
+                IsBusy = true;
+
+                var aux = await new WS_MOBILE().ObterBoletim(alunoSelecionado.Codigo.Trim(), alunoSelecionado.CodigoPeriodoDando, alunoSelecionado.Serie.Trim(), alunoSelecionado.Segmento.Trim());
+
+                var caminho = await baixaArquivo(aux, null);
+
+                if (caminho != null)
+                {
+                    if (Device.RuntimePlatform == Device.iOS)
+                    {
+                        string nomeArquivo = caminho.Split(new string[] { "iOS/" }, StringSplitOptions.None)[1];
+                        DependencyService.Get<IFileOpen>().FileOpener(nomeArquivo);
+                    }
+                    else
+                        await App.Current.MainPage.Navigation.PushModalAsync(new Erro(eMessage.ErroBoletimBaixado));
+
+                    Device.InvokeOnMainThreadAsync(async () =>
+                    {
+                        await App.Current.MainPage.Navigation.PopModalAsync(false);
+                        await App.Current.MainPage.Navigation.PushModalAsync(new PDFAberto(caminho, alunoSelecionado.CodigoDestino), false);
+
+                    });
+                }
+            }
+#if Release 
+            catch (Exception r)
+            {
+
+            }
+#endif
+            finally
+            {
+                IsBusy = false;
+            }
+
+
+        }
+
+        async void tapFichaAproveitamento(object sender, EventArgs e)
+        {
+            try
+            {
+                await Support.Support.PermiteDownloadArquivos();
+
+                //CONFIGURA O BUSY
+                IsBusy = true;
+
+                var aux = await new WS_MOBILE().ObterFichaAproveitamento(alunoSelecionado.Codigo.Trim(), alunoSelecionado.CodigoPeriodoDando, alunoSelecionado.Serie.Trim(), alunoSelecionado.Segmento.Trim());
+
+                var caminho = await baixaArquivo(aux, null);
+
+                IsBusy = false;
+
+
+                if (caminho != null)
+                {
+
+                    if (Device.RuntimePlatform == Device.iOS)
+                    {
+                        string nomeArquivo = caminho.Split(new string[] { "iOS/" }, StringSplitOptions.None)[1];
+                        DependencyService.Get<IFileOpen>().FileOpener(nomeArquivo);
+                    }
+                    else
+                        await App.Current.MainPage.Navigation.PushModalAsync(new Erro(eMessage.ErroFichaBaixada));
+
+                    Device.InvokeOnMainThreadAsync(async () =>
+                    {
+                        await App.Current.MainPage.Navigation.PushModalAsync(new PDFAberto(caminho, alunoSelecionado.CodigoDestino), false);
+                    });
+
+                }
+            }
+#if Release
+            catch (Exception r)
+            {
+                IsBusy = false;
+
+            }
+#endif
+            finally
+            {
+                IsBusy = false;
+            }
+
+
+        }
+
+    }
+
+}
