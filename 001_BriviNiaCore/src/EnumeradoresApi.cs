@@ -26,7 +26,11 @@ namespace BriviNia.Core
             /// <summary>
             /// Desktop
             /// </summary>
-            Desktop
+            Desktop,
+            /// <summary>
+            /// Android
+            /// </summary>
+            Android
         }
 
 

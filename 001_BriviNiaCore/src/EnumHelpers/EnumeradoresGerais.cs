@@ -35,7 +35,8 @@ namespace BriviNia.Core.EnumHelpers
             SISTEMA,
             API_EXTERNA,
             SUPORTE,
-            NENHUM
+            NENHUM,
+            PRISMA
         }
     }
 }

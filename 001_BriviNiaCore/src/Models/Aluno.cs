@@ -1,8 +1,6 @@
-using BriviNia.Core.CoreHelpers;
 using BriviNia.Core.EnumHelpers;
 using System;
 using System.Collections.Generic;
-using static BriviNia.Core.CoreHelpers.EnumeradoresApi;
 using static BriviNia.Core.EnumHelpers.EnumeradoresGerais;
 
 namespace BriviNia.Core.Models

@@ -1,5 +1,4 @@
 using System;
-using static BriviNia.Core.Models.EnumeradoresApi;
 
 namespace BriviNia.Core.Models
 {

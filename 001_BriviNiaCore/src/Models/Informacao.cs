@@ -1,7 +1,6 @@
-using BriviNia.Core.CoreHelpers;
 using System;
 using System.Collections.Generic;
-using static BriviNia.Core.CoreHelpers.EnumeradoresApi;
+using static BriviNia.Core.EnumeradoresApi;
 
 namespace BriviNia.Core.Models
 {

@@ -1,7 +1,7 @@
 using BriviNia.Core.Models;
 using System;
 using System.Collections.Generic;
-using static BriviNia.Core.Models.EnumeradoresApi;
+using static BriviNia.Core.EnumeradoresApi;
 
 namespace BriviNia.Core.Models
 {

@@ -1,5 +1,4 @@
-using BriviNia.Core.CoreHelpers;
-using static BriviNia.Core.CoreHelpers.EnumeradoresApi;
+using static BriviNia.Core.EnumeradoresApi;
 
 namespace BriviNia.Core.Models
 {

@@ -1,4 +1,3 @@
-using BriviNia.Core.CoreHelpers;
 
 namespace BriviNia.Core.Models
 {

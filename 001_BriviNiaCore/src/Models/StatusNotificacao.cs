@@ -1,4 +1,3 @@
-using BriviNia.Core.CoreHelpers;
 using System;
 
 namespace BriviNia.Core.Models

@@ -1,4 +1,3 @@
-using BriviNia.Core.CoreHelpers;
 using System.Collections.Generic;
 
 namespace BriviNia.Core.Models

@@ -1,4 +1,3 @@
-using BriviNia.Core.Models.HistoricoEscolar;
 using System;
 using System.Collections.Generic;
 

@@ -144,6 +144,13 @@ namespace BriviNia.Core.Models.MobileCriar
     #endregion
 
     /// <summary>
+    /// A notice listed in a month of the calendar.
+    /// </summary>
+    public class Warns
+    {
+    }
+
+    /// <summary>
     /// Groups the Warns items under a month name. The list is not initialized here.
     /// </summary>
     public class Months

@@ -1,0 +1,236 @@
+// Stand-in for the Android OS that runs the head: activity stack, main looper, notification shade, package data from the head's AndroidManifest.xml.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Xml.Linq;
+using Android.App;
+using Android.Content;
+using Android.Content.PM;
+using Android.Graphics;
+using Android.Graphics.Drawables;
+using Firebase.Messaging;
+
+namespace Android.StandIn
+{
+    public static class Host
+    {
+        static readonly XNamespace A = "http://schemas.android.com/apk/res/android";
+        static readonly List<Activity> stack = new();
+        static readonly List<PostedNotification> notifications = new();
+        static Dictionary<int, string> resources;
+        static bool pumping;
+        internal static readonly HashSet<string> Channels = new();
+        internal static Assembly Head;
+        internal static string Package, VersionName, Authority;
+        internal static int VersionCode;
+        internal static HashSet<string> Permissions;
+
+        public static Activity Current => stack.LastOrDefault();
+        public static MainLooper Looper { get; private set; }
+        public static IReadOnlyList<PostedNotification> Notifications => notifications;
+        // Optional: the device sets it to end a Pump early while an async handler waits on the user (an open alert).
+        public static Func<bool> WaitingForUser { get; set; }
+        public static string DataFolder => Directory.CreateDirectory(Environment.GetEnvironmentVariable("TORTELIN_DADOS")
+            ?? System.IO.Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), ".tortelin")).FullName;
+        static string HeadFolder => System.IO.Path.GetDirectoryName(Head.Location);
+        static string GrantsFile => System.IO.Path.Combine(DataFolder, "permissoes.txt");
+
+        public static Activity Launch(Assembly head, string manifestPath = null)
+        {
+            Head = head;
+            resources = null;
+            stack.Clear();
+            notifications.Clear();
+            Channels.Clear();
+            SynchronizationContext.SetSynchronizationContext(Looper = new MainLooper());
+            var root = XDocument.Load(manifestPath ?? System.IO.Path.Combine(HeadFolder, "AndroidManifest.xml")).Root;
+            Package = (string)root.Attribute("package");
+            VersionName = (string)root.Attribute(A + "versionName");
+            VersionCode = (int)root.Attribute(A + "versionCode");
+            Authority = root.Descendants("provider").Select(p => (string)p.Attribute(A + "authorities")).FirstOrDefault();
+            Permissions = root.Elements("uses-permission").Select(p => (string)p.Attribute(A + "name")).ToHashSet();
+            var launcher = head.GetTypes().Single(t => t.GetCustomAttribute<ActivityAttribute>()?.MainLauncher == true);
+            var activity = Start(new Intent(Application.Context, launcher));
+            Pump();
+            return activity;
+        }
+
+        public static void Pump()
+        {
+            if (pumping) return;
+            pumping = true;
+            try
+            {
+                var deadline = DateTime.UtcNow.AddSeconds(30);
+                while (Looper.RunOne(deadline, WaitingForUser)) { }
+            }
+            finally { pumping = false; }
+        }
+
+        public static void Back()
+        {
+            Current?.OnBackPressed();
+            Pump();
+        }
+
+        public static void TapNotification(int index)
+        {
+            var n = notifications[index];
+            if (n.AutoCancel) notifications.Remove(n);
+            n.ContentIntent?.Send();
+            Pump();
+        }
+
+        public static void SendPush(IDictionary<string, string> data)
+        {
+            MessagingService().OnMessageReceived(new RemoteMessage(data));
+            Pump();
+        }
+
+        internal static FirebaseMessagingService MessagingService() => (FirebaseMessagingService)Activator.CreateInstance(Head.GetTypes().Single(t =>
+            typeof(FirebaseMessagingService).IsAssignableFrom(t) && t.IsDefined(typeof(ServiceAttribute))
+            && t.GetCustomAttributes<IntentFilterAttribute>().Any(f => f.Actions.Contains("com.google.firebase.MESSAGING_EVENT"))));
+
+        internal static Activity Start(Intent intent)
+        {
+            if (intent.Action == Intent.ActionView)
+            {
+                Console.WriteLine($"[viewer] {intent.Data?.FilePath} ({intent.Type})");
+                return null;
+            }
+            int same = stack.FindLastIndex(a => a.GetType() == intent.Component);
+            if (intent.Flags.HasFlag(ActivityFlags.ClearTop) && same >= 0)
+                stack.Skip(same).Reverse().ToList().ForEach(a => a.Finish());
+            if (Current?.GetType().GetCustomAttribute<ActivityAttribute>()?.NoHistory == true) Current.Finish();
+            var activity = (Activity)Activator.CreateInstance(intent.Component);
+            activity.Intent = intent;
+            stack.Add(activity);
+            activity.Create();
+            return activity;
+        }
+
+        internal static void Finish(Activity activity) => stack.Remove(activity);
+
+        internal static void FinishAll() => stack.ToList().ForEach(a => a.Finish());
+
+        internal static bool Granted(string permission) =>
+            Permissions.Contains(permission) && File.Exists(GrantsFile) && File.ReadAllLines(GrantsFile).Contains(permission);
+
+        // The user allows every permission that the manifest declares; undeclared ones are denied without asking.
+        internal static void RequestPermissions(Activity activity, string[] permissions, int requestCode)
+        {
+            var results = permissions.Select(p => Permissions.Contains(p) ? Permission.Granted : Permission.Denied).ToArray();
+            File.AppendAllLines(GrantsFile, permissions.Where(Permissions.Contains));
+            Looper.Post(_ => activity.OnRequestPermissionsResult(requestCode, permissions, results), null);
+        }
+
+        internal static void Notify(int id, Notification notification)
+        {
+            if (!Channels.Contains(notification.ChannelId))
+            {
+                Android.Util.Log.Debug("NotificationService", $"No Channel found for pkg={Package}, channelId={notification.ChannelId}");
+                return;
+            }
+            notifications.RemoveAll(n => n.Id == id);
+            notification.Posted.Id = id;
+            notifications.Add(notification.Posted);
+        }
+
+        // "kind/name" of a resource id, from the head's Resource designer class.
+        internal static string ResourceName(int id) => (resources ??= Head.GetTypes().First(t => t.Name == "Resource").GetNestedTypes()
+            .SelectMany(k => k.GetFields().Where(f => f.IsLiteral).Select(f => (id: (int)f.GetRawConstantValue(), name: k.Name.ToLowerInvariant() + "/" + f.Name)))
+            .ToDictionary(r => r.id, r => r.name))[id];
+
+        static string ResourceFile(int id, string extension)
+        {
+            var parts = ResourceName(id).Split('/');
+            return Directory.EnumerateDirectories(System.IO.Path.Combine(HeadFolder, "Resources"), parts[0] + "*")
+                .Select(d => System.IO.Path.Combine(d, parts[1] + extension)).FirstOrDefault(File.Exists)
+                ?? throw new FileNotFoundException("Resource not found: " + ResourceName(id));
+        }
+
+        // The ids ("@+id/name") that a layout declares.
+        internal static HashSet<string> Layout(int id) => XDocument.Load(ResourceFile(id, ".xml")).Descendants()
+            .Select(e => (string)e.Attribute(A + "id")).Where(v => v != null).Select(v => "id/" + v.Split('/')[1]).ToHashSet();
+
+        internal static Drawable Drawable(int id)
+        {
+            var file = ResourceFile(id, ".png");
+            return new BitmapDrawable(new Bitmap { Name = ResourceName(id).Split('/')[1], Path = file });
+        }
+    }
+
+    public sealed class PostedNotification
+    {
+        public int Id;
+        public string Title, Text, BigText, SmallIcon, LargeIcon;
+        public PendingIntent ContentIntent;
+        public bool AutoCancel;
+    }
+
+    public sealed class MainLooper : SynchronizationContext
+    {
+        readonly Queue<(SendOrPostCallback work, object state)> queue = new();
+        readonly Thread thread = Thread.CurrentThread;
+        int operations;
+
+        internal bool IsInvokeRequired => Thread.CurrentThread != thread;
+
+        public override void Post(SendOrPostCallback d, object state)
+        {
+            lock (queue)
+            {
+                queue.Enqueue((d, state));
+                Monitor.PulseAll(queue);
+            }
+        }
+
+        public override void Send(SendOrPostCallback d, object state)
+        {
+            if (!IsInvokeRequired)
+            {
+                d(state);
+                return;
+            }
+            using var done = new ManualResetEventSlim();
+            Post(s => { try { d(s); } finally { done.Set(); } }, state);
+            done.Wait();
+        }
+
+        public override void OperationStarted() => Interlocked.Increment(ref operations);
+
+        public override void OperationCompleted()
+        {
+            Interlocked.Decrement(ref operations);
+            lock (queue) Monitor.PulseAll(queue);
+        }
+
+        public override SynchronizationContext CreateCopy() => this;
+
+        // Runs one posted item; false once nothing is queued and no async-void operation runs, or at the deadline.
+        internal bool RunOne(DateTime deadline, Func<bool> waitingForUser)
+        {
+            (SendOrPostCallback work, object state) item;
+            lock (queue)
+            {
+                while (queue.Count == 0)
+                {
+                    if (operations == 0 || waitingForUser?.Invoke() == true) return false;
+                    var left = deadline - DateTime.UtcNow;
+                    if (left <= TimeSpan.Zero)
+                    {
+                        Console.Error.WriteLine($"[host] {operations} operation(s) still running after 30 s");
+                        return false;
+                    }
+                    Monitor.Wait(queue, left);
+                }
+                item = queue.Dequeue();
+            }
+            item.work(item.state);
+            return true;
+        }
+    }
+}
