@@ -101,7 +101,10 @@ namespace BriviNia.Core
             Recebido = 1,
             Lido = 2,
             Aceito = 3,
-            Nao_Aceito = 4
+            Nao_Aceito = 4,
+            Exibida = 5,
+            LeituraConfirmada = 6,
+            Respondida = 7
 
         }
         public enum InformacoesAdicionaisDisciplina
@@ -223,6 +226,17 @@ namespace BriviNia.Core
             Professor = 10,
             Video_Aula = 11,
             Aula_Zoom = 12,
+            Aviso = 13,
+            AtividadeExtracurricular = 14,
+            Calendario = 15,
+            AulaEad = 16,
+            AulaPresencial = 17,
+            Publicacao = 18,
+            Comum = 19,
+            ATT = 20,
+            CarenciaInformativos = 21,
+            AbaIntegrada = 22,
+            AbaPersonalizada = 23,
         }
 
         public enum TiposContratantesAssinaturas
@@ -313,7 +327,8 @@ namespace BriviNia.Core
         public enum TipoAula
         {
             AoVivo = 0,
-            Gravada = 1
+            Gravada = 1,
+            Normal = 2
         }
 
 

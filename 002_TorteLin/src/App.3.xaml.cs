@@ -4,7 +4,6 @@ using Xamarin.Forms.Xaml;
 
 namespace TorteLin
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class App : Application
     {
     }

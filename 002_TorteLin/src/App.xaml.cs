@@ -1,14 +1,9 @@
 using BriviNia.Core.Models;
-using BriviNia.Core.Models.DTO;
-using TorteLin.Notifications;
-using TorteLin.Resources;
-using TorteLin.Services.Analytics;
 using TorteLin.Services.DataAcess;
 using TorteLin.Services.Error;
 using TorteLin.Services.Mensagem;
 using TorteLin.Services.Navigation;
 using TorteLin.Views;
-using TorteLin.Views.AvisosEInformacoes;
 using System;
 using System.Linq;
 using System.Threading.Tasks;

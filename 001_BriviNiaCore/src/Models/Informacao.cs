@@ -33,7 +33,7 @@ namespace BriviNia.Core.Models
         public IEnumerable<string> IdAluno { get; set; } = default!;       // Informação para determinado(s) aluno
         public List<StatusNotificacao> ListaStatus { get; set; } = default!;
         /// <summary>
-        /// Worked out again on every read from ListaStatus; this is null when the list is null.
+        /// Worked out again on every read from ListaStatus; null when the list is null or empty.
         /// </summary>
         public StatusNotificacao UltimoStatus => ObtemUltimoStatus(ListaStatus);
         /// <summary>
@@ -92,9 +92,9 @@ namespace BriviNia.Core.Models
         private string ObtemTituloFormatado()
         {
             string titulo = this.Titulo;
-            // Local today is shifted to UTC and then compared with the end date. Only events,
-            // holidays and Zoom classes get the closed suffix once that end date has passed.
-            if(DateTime.Now.Date.ToUniversalTime() > this.DataHoraFim.Date) {
+            // Only events, holidays and Zoom classes get the closed suffix once their end date has
+            // passed.
+            if(DateTime.Now.Date > this.DataHoraFim.Date) {
                 switch (this.Tipo) { 
                     case TipoInformacao.Evento:
                     case TipoInformacao.Feriado:
@@ -121,12 +121,12 @@ namespace BriviNia.Core.Models
 
 
         /// <summary>
-        /// Returns the status with the latest DataHoraStatus. An empty list returns a new status
-        /// with default values, not null. For equal times the earlier entry is kept.
+        /// Returns the status with the latest DataHoraStatus, or null when there is none. For equal
+        /// times the earlier entry is kept.
         /// </summary>
         public static StatusNotificacao ObtemUltimoStatus(List<StatusNotificacao> listaStatus)
         {
-            StatusNotificacao ultimo = new StatusNotificacao();
+            StatusNotificacao ultimo = null;
             if (listaStatus == null) { return null; }
             foreach (StatusNotificacao status in listaStatus)
             {

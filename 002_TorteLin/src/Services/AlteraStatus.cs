@@ -1,4 +1,4 @@
-using BriviNia.Core.EnumeradoresApi;
+using static BriviNia.Core.EnumeradoresApi;
 using BriviNia.Core.Models;
 using TorteLin.Services.DataAcess;
 using System;
@@ -52,11 +52,11 @@ namespace TorteLin.Services
             return retorno;
         }
 
-        public static async Task<string> alteraStatusMensagem(ObservableCollection<Mensagem> lista, TipoStatusNotificacao statusNotificacao)
+        public static async Task<string> alteraStatusMensagem(ObservableCollection<BriviNia.Core.Models.Mensagem> lista, TipoStatusNotificacao statusNotificacao)
         {
             string retorno = "";
             List<string> listaPara = new List<string>();
-            foreach (Mensagem info in lista)
+            foreach (BriviNia.Core.Models.Mensagem info in lista)
             {
                 // Messages carry a bare status, so it is wrapped in a StatusNotificacao to reuse
                 // the same rule.
@@ -83,20 +83,20 @@ namespace TorteLin.Services
             bool adicionar = false;
             switch (statusNotificacao)
             {
-                case TipoStatusNotificacao.Recebida:
+                case TipoStatusNotificacao.Recebido:
                     if (statusAtual == null)
                     {
                         adicionar = true;
                     }
                     break;
                 case TipoStatusNotificacao.Exibida:
-                    if (statusAtual == null || statusAtual.Status == TipoStatusNotificacao.Recebida)
+                    if (statusAtual == null || statusAtual.Status == TipoStatusNotificacao.Recebido)
                     {
                         adicionar = true;
                     }
                     break;
-                case TipoStatusNotificacao.Lida:
-                    if (statusAtual == null || statusAtual.Status < TipoStatusNotificacao.Lida)
+                case TipoStatusNotificacao.Lido:
+                    if (statusAtual == null || statusAtual.Status < TipoStatusNotificacao.Lido)
                     {
                         adicionar = true;
                     }
@@ -121,14 +121,14 @@ namespace TorteLin.Services
 
         public static async Task alteraLidoInformacao(Informacao info)
         {
-            var retorno = await alteraStatusPublicacao(new ObservableCollection<Informacao>() { info }, TipoStatusNotificacao.Lida);
+            var retorno = await alteraStatusPublicacao(new ObservableCollection<Informacao>() { info }, TipoStatusNotificacao.Lido);
             // The local status is only added after the server answers "OK" (case-insensitive),
             // keeping the list in step with the server.
             if (retorno.ToUpper() == "OK")
             {
                 StatusNotificacao status = new StatusNotificacao();
                 status.DataHoraStatus = DateTime.Now;
-                status.Status = TipoStatusNotificacao.Lida;
+                status.Status = TipoStatusNotificacao.Lido;
                 info.ListaStatus.Add(status);
             }
         }

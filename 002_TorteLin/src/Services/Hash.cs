@@ -1,5 +1,4 @@
 using BriviNia.Core.Models;
-using TorteLin.Services.DataAcess.Models.Metas;
 using System;
 using System.Net.Http;
 using System.Text;

@@ -1,5 +1,5 @@
 using Newtonsoft.Json;
-using BriviNia.Core.EnumeradoresApi;
+using static BriviNia.Core.EnumeradoresApi;
 using BriviNia.Core.Models;
 using TorteLin.Services.DataAcess;
 using System;
@@ -30,8 +30,8 @@ namespace TorteLin.ViewModels
 
         public AreaProfessorViewModel()
         {
-            var dataInicio = Prisma_Settings.Settings.Usuario.PeriodoLetivoPadrao.DataInicio;
-            var dataFinal = Prisma_Settings.Settings.Usuario.PeriodoLetivoPadrao.DataFim;
+            var dataInicio = Settings.Usuario.PeriodoLetivoPadrao.DataInicio;
+            var dataFinal = Settings.Usuario.PeriodoLetivoPadrao.DataFim;
             Professores = new List<ProfessorCompleto>();
         }
 

@@ -1,5 +1,4 @@
 using BriviNia.Core.Models;
-using BriviNia.Core.Models.ConquistasAluno;
 using TorteLin.Services.DataAcess;
 using System.Collections.Generic;
 

@@ -1,6 +1,5 @@
 using BriviNia.Core.Models;
 using TorteLin.Services.DataAcess;
-using Prisma_Settings;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -63,9 +62,9 @@ namespace TorteLin.ViewModels
 
             // The call is expected to refresh Settings.Usuario.PeriodosLetivos, which is read
             // right after.
-            await servicoLogin.buscaPeriodos(Prisma_Settings.Settings.Token);
+            await servicoLogin.buscaPeriodos(Settings.Token);
             ListaPeriodos = new ObservableCollection<PeriodoLetivo>();
-            foreach (PeriodoLetivo item in Prisma_Settings.Settings.Usuario.PeriodosLetivos)
+            foreach (PeriodoLetivo item in Settings.Usuario.PeriodosLetivos)
             {
                 ListaPeriodos.Add(item);
             }

@@ -4,7 +4,6 @@ using System.ComponentModel;
 using System.Runtime.CompilerServices;
 using Xamarin.Essentials;
 using BriviNia.Core.Models;
-using Prisma_Settings;
 using Xamarin.Forms;
 using TorteLin.Services.DataAcess;
 

@@ -1,8 +1,6 @@
-using BriviNia.Core.EnumeradoresApi;
+using static BriviNia.Core.EnumeradoresApi;
 using BriviNia.Core.Models;
 using TorteLin.Services.DataAcess;
-using TorteLin.ViewModels.Customers.Cyvetro;
-using Prisma_Settings;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -79,10 +77,10 @@ namespace TorteLin.ViewModels
                     case TipoInformacao.Financeiro:
                         cor = Color.Gold;
                         break;
-                    case TipoInformacao.Avaliacao:
+                    case TipoInformacao.Prova:
                         cor = Color.SaddleBrown;
                         break;
-                    case TipoInformacao.Atividade:
+                    case TipoInformacao.Tarefa:
                         cor = Color.DarkOrange;
                         break;
                     case TipoInformacao.ATT:

@@ -1,6 +1,5 @@
 using Plugin.DeviceInfo;
 using BriviNia.Core.Models;
-using TorteLin.Constants;
 using TorteLin.Views;
 using Xamarin.Forms;
 

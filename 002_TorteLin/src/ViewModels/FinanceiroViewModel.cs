@@ -6,10 +6,9 @@ using System.Collections.ObjectModel;
 using System.Linq;
 using System.Threading.Tasks;
 using System.Windows.Input;
-using BriviNia.Core.EnumeradoresApi;
+using static BriviNia.Core.EnumeradoresApi;
 using BriviNia.Core.Models;
 using Plugin.Settings;
-using TorteLin.Services.Helpers;
 using Xamarin.Forms;
 
 namespace TorteLin.ViewModels

@@ -3,7 +3,7 @@ using TorteLin.Services.DataAcess;
 using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
-using BriviNia.Core.EnumeradoresApi;
+using static BriviNia.Core.EnumeradoresApi;
 using Xamarin.Forms;
 
 using BriviNia.Core.Models;

@@ -2,18 +2,14 @@ using TorteLin.Helpers;
 using TorteLin.Services;
 using TorteLin.Services.DataAcess;
 using TorteLin.Services.Mensagem;
-using TorteLin.Views.Agenda;
-using TorteLin.Views.Agenda.Avisos;
-using TorteLin.Views.AreaProfessor;
 using BriviNia.Core;
-using BriviNia.Core.EnumeradoresApi;
+using static BriviNia.Core.EnumeradoresApi;
 using BriviNia.Core.Models;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
 using System.Threading.Tasks;
-using BriviNia.Core.Helpers;
 using Plugin.Media;
 using Xamarin.Essentials;
 
@@ -90,7 +86,7 @@ namespace TorteLin.ViewModels
 
             // Items are marked received before any reordering; the reorder builds a new collection
             // holding the same objects.
-            await AlteraStatus.alteraStatusPublicacao(listInformacao,TipoStatusNotificacao.Recebida);
+            await AlteraStatus.alteraStatusPublicacao(listInformacao,TipoStatusNotificacao.Recebido);
             // Only a single requested type switches to oldest-first order; zero or several types
             // keep the service's order.
             if (lstTipos != null && lstTipos.Count == 1)
@@ -148,7 +144,7 @@ namespace TorteLin.ViewModels
                     info.EhAluno = Settings.Usuario.Id == Settings.AlunoSelecionado.Id;
                 }
             }
-            await AlteraStatus.alteraStatusPublicacao(listInformacao, TipoStatusNotificacao.Recebida);
+            await AlteraStatus.alteraStatusPublicacao(listInformacao, TipoStatusNotificacao.Recebido);
             notificaPagina();
 
         }
@@ -176,7 +172,7 @@ namespace TorteLin.ViewModels
                     info.EhAluno = Settings.Usuario.Id == Settings.AlunoSelecionado.Id;
                 }
             }
-            await AlteraStatus.alteraStatusPublicacao(listInformacao, TipoStatusNotificacao.Recebida);
+            await AlteraStatus.alteraStatusPublicacao(listInformacao, TipoStatusNotificacao.Recebido);
             // Sorting happens after the status update so the items marked received are the ones
             // fetched; the list is then oldest first.
             listInformacao = new ObservableCollection<Informacao>(listInformacao.OrderBy(p => p.DataHoraInicio).ToList());
@@ -211,7 +207,7 @@ namespace TorteLin.ViewModels
                         notificacao.DataVisivel = false;
                 }
                 // Status is only updated when the list has items, unlike the other overloads.
-                await AlteraStatus.alteraStatusPublicacao(listInformacao, TipoStatusNotificacao.Recebida);
+                await AlteraStatus.alteraStatusPublicacao(listInformacao, TipoStatusNotificacao.Recebido);
             }
             notificaPagina();
         }
@@ -237,11 +233,11 @@ namespace TorteLin.ViewModels
             // live-lesson list rather than a dated range.
             DataFim = DateTime.MinValue;
 
-            await serviceInformacao.BuscarInformacoesPorTipo(DataInicio, DataFim, TipoInformacao.AulaAoVivo);
+            await serviceInformacao.BuscarInformacoesPorTipo(DataInicio, DataFim, TipoInformacao.Aula_Zoom);
             InfoAula = serviceInformacao.lstTodos;
             await InformacaoAula(InfoAula);
 
-            await AlteraStatus.alteraStatusPublicacao(InfoAula, TipoStatusNotificacao.Recebida);
+            await AlteraStatus.alteraStatusPublicacao(InfoAula, TipoStatusNotificacao.Recebido);
 
             // Sorted by type descending, then by start time ascending.
             InfoAula = new ObservableCollection<Informacao>(InfoAula.OrderByDescending(p => p.Tipo).ThenBy(p => p.DataHoraInicio).ToList());
@@ -254,11 +250,11 @@ namespace TorteLin.ViewModels
             // Start and end are both today, so only today's recorded lessons are requested.
             DataFim = DataInicio;
             // Buscar toda a lista de aula gravada
-            await serviceInformacao.BuscarInformacoesPorTipo(DataInicio, DataFim, TipoInformacao.AulaGravada);
+            await serviceInformacao.BuscarInformacoesPorTipo(DataInicio, DataFim, TipoInformacao.Video_Aula);
             InfoAula = serviceInformacao.lstTodos;
             await InformacaoAula(InfoAula);
 
-            await AlteraStatus.alteraStatusPublicacao(InfoAula, TipoStatusNotificacao.Recebida);
+            await AlteraStatus.alteraStatusPublicacao(InfoAula, TipoStatusNotificacao.Recebido);
 
             InfoAula = new ObservableCollection<Informacao>(InfoAula.OrderByDescending(p => p.Tipo).ThenBy(p => p.DataHoraInicio).ToList());
             notificaPagina();
@@ -275,7 +271,7 @@ namespace TorteLin.ViewModels
                 notfoundIsVisible = false;
                 foreach (var video in InfoAula)
                 {
-                    if (video.Tipo == TipoInformacao.AulaAoVivo)
+                    if (video.Tipo == TipoInformacao.Aula_Zoom)
                     {
                         video.NomeTipo = "Aula Ao Vivo";
                     }
@@ -285,7 +281,7 @@ namespace TorteLin.ViewModels
                     }
                     // Only live lessons whose start time is already past get the started label;
                     // the label is never cleared on later loads.
-                    if (video.DataHoraInicio < DateTime.Now && video.Tipo == TipoInformacao.AulaAoVivo)
+                    if (video.DataHoraInicio < DateTime.Now && video.Tipo == TipoInformacao.Aula_Zoom)
                     {
                         video.AulaComecou = "(Aula já se iniciou!)";
                     }

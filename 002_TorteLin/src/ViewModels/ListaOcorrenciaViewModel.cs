@@ -1,5 +1,4 @@
-using BriviNia.Core.EnumeradoresApi;
-using BriviNia.Core.Helpers;
+using static BriviNia.Core.EnumeradoresApi;
 using BriviNia.Core.Models;
 using TorteLin.Services;
 using TorteLin.Services.DataAcess;
@@ -73,7 +72,7 @@ namespace TorteLin.ViewModels
 
                 }
                 // Every listed record is sent as read on each load, including an empty list.
-                var response = await AlteraStatus.alteraStatusOcorrencia(listOcorrencias, TipoStatusNotificacao.Lida);
+                var response = await AlteraStatus.alteraStatusOcorrencia(listOcorrencias, TipoStatusNotificacao.Lido);
                 // The local read status and the unread counter change only when the server replies
                 // OK, case-insensitive; any other reply leaves them as they were.
                 if (response.ToUpper() == "OK")
@@ -82,7 +81,7 @@ namespace TorteLin.ViewModels
                     {
                         BriviNia.Core.Models.StatusNotificacao status = new BriviNia.Core.Models.StatusNotificacao();
                         status.DataHoraStatus = DateTime.Now;
-                        status.Status = TipoStatusNotificacao.Lida;
+                        status.Status = TipoStatusNotificacao.Lido;
                         // A new read status entry is appended on every successful load, so
                         // repeated loads add duplicates.
                         info.ListaStatus.Add(status);

@@ -3,7 +3,6 @@ using BriviNia.Core.Models;
 using TorteLin.Helpers;
 using TorteLin.Services.DataAcess;
 using TorteLin.Services.Mensagem;
-using TorteLin.Views.Login;
 using System;
 using System.Runtime.CompilerServices;
 using System.Text.RegularExpressions;

@@ -1,7 +1,6 @@
 using Plugin.Settings.Abstractions;
 using TorteLin.Helpers;
 using BriviNia.Core.Models;
-using static TorteLin.Helpers.Settings;
 using Xamarin.Forms;
 using BriviNia.Core;
 using TorteLin.ViewModels;
@@ -12,9 +11,8 @@ using Plugin.Media;
 
 using TorteLin.Services.Mensagem;
 using Xamarin.Essentials;
-using BriviNia.Core.EnumeradoresApi;
+using static BriviNia.Core.EnumeradoresApi;
 
-using PermissionStatus = Xamarin.Essentials.PermissionStatus;
 using Xamarin.CommunityToolkit.Helpers;
 
 

@@ -6,11 +6,7 @@ using System.Threading.Tasks;
 using Plugin.Settings;
 using Plugin.Settings.Abstractions;
 using BriviNia.Core.Models;
-using TorteLin.Constants;
 using TorteLin.Services.DataAcess;
-using TorteLin.Services.DataAcess.HttpClientService;
-using TorteLin.Services.Interfaces;
-using Syncfusion.SfListView.XForms;
 using Xamarin.Essentials;
 using Xamarin.Forms;
 

@@ -38,7 +38,7 @@ namespace TorteLin.ViewModels
         {
             // Only the first series and first class of the selected student's course are used; an
             // empty Series or Turmas list throws here.
-            string idTurma = BriviNia.Core.Models.Settings.AlunoSelecionado.Curso.Series[0].Turmas[0].Id;
+            string idTurma = Settings.AlunoSelecionado.Curso.Series[0].Turmas[0].Id;
             Disciplinas = new List<Disciplina>();
 
             var lstConteudosAcess = await serviceConteudo.BuscarConteudoAluno(idTurma, null, dataInicio, dataFim);

@@ -7,7 +7,7 @@ using Xamarin.Forms.Xaml;
 namespace TorteLin.Views
 {
     [XamlCompilation(XamlCompilationOptions.Compile)]
-    public partial class DocumentosPage : TabbedPage
+    public partial class DocumentosPage : Xamarin.Forms.TabbedPage
     {
         private DocumentosViewModel vm;
         public DocumentosPage()

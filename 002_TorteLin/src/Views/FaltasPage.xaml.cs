@@ -1,6 +1,4 @@
 using Plugin.Settings;
-using TorteLin.Common;
-using TorteLin.Models.Item;
 using TorteLin.ViewModels;
 using System;
 using Xamarin.Essentials;

@@ -1,11 +1,4 @@
-using BriviNia.Core.Model;
 using BriviNia.Core.Models;
-using BriviNia.Core.Services;
-using BriviNia.Core.Utils.Shared;
-using TorteLin.Adapter.Page.Geral;
-using TorteLin.Design.Dependency;
-using TorteLin.Utils.Base;
-using TorteLin.Views.View.Geral;
 using Syncfusion.DataSource;
 using Syncfusion.ListView.XForms;
 using Syncfusion.XForms.BadgeView;
@@ -27,11 +20,6 @@ namespace TorteLin.Views
         /// Running state and visibility both follow IsBusy.
         /// </summary>
         ActivityIndicator actInd;
-
-        public FinanceiroPage()
-        {
-            InitializeComponent();
-        }
 
         /// <summary>
         /// Builds the page in code; the BindingContext must expose listFinanceiro, listaIsVisible,
@@ -86,7 +74,7 @@ namespace TorteLin.Views
             var dataSource = new Syncfusion.DataSource.DataSource();
             dataSource.GroupDescriptors.Add(new GroupDescriptor { PropertyName = "NomePeriodoLetivoMovimento" });
             listView.DataSource = dataSource;
-            listView.ItemTemplate = new DataTemplate(LoadDataTemplate);
+            listView.ItemTemplate = CreateBoletoItemTemplate();
             contentLayout.Children.Add(listView);
 
             var declarationFrame = new Frame

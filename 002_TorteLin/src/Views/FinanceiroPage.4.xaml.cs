@@ -4,14 +4,8 @@ using Expander = Xamarin.CommunityToolkit.UI.Views.Expander;
 
 namespace TorteLin.Views
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class FinanceiroPage : ContentPage
     {
-        public FinanceiroPage()
-        {
-            InitializeComponent();
-        }
-
         /// <summary>
         /// Builds the row template for the slip list. Every cell is an Expander whose header shows
         /// status, description, current value and current due date, and whose body holds the detail

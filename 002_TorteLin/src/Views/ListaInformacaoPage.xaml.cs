@@ -3,7 +3,7 @@ using TorteLin.Helpers;
 using TorteLin.Services;
 using TorteLin.Services.DataAcess;
 using TorteLin.ViewModels;
-using BriviNia.Core.EnumeradoresApi;
+using static BriviNia.Core.EnumeradoresApi;
 using BriviNia.Core.Models;
 using System;
 using System.Collections.Generic;

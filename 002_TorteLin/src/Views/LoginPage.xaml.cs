@@ -1,4 +1,3 @@
-using TorteLin.Utils;
 using TorteLin.ViewModels;
 using TorteLin.Views;
 using System;

@@ -1,6 +1,3 @@
-using TorteLin.Interfaces;
-using TorteLin.Models.Core;
-using TorteLin.Support.Telas;
 using Syncfusion.ListView.XForms;
 using System;
 using System.Linq;
@@ -10,7 +7,6 @@ using Xamarin.Forms.Xaml;
 
 namespace TorteLin.Views
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class NotasEtapas : ContentPage
     {
         StackLayout stkVisibleStudent;
@@ -19,14 +15,6 @@ namespace TorteLin.Views
         SfListView lista;
         StackLayout EnableFichaAprov;
         ActivityIndicator actInd;
-
-        public NotasEtapas()
-        {
-            this.BindingContext = this;
-
-            caregaDados();
-            InitializeComponent();
-        }
 
         private void InitializeComponent()
         {
@@ -81,7 +69,7 @@ namespace TorteLin.Views
             lista.AutoFitMode = AutoFitMode.DynamicHeight;
             lista.ItemSpacing = new Thickness(5);
             lista.SelectionMode = Syncfusion.ListView.XForms.SelectionMode.Multiple;
-            lista.ItemTemplate = new DataTemplate(new TemplateDisciplinas { root = this }.LoadDataTemplate);
+            lista.ItemTemplate = new DataTemplate(CriarItemNotaEtapa);
 
             //BOLETIM
             var tapBoletim = new TapGestureRecognizer { NumberOfTapsRequired = 1 };
@@ -170,165 +158,23 @@ namespace TorteLin.Views
             Content = grdPrincipal;
         }
 
-        public void pckEtapa_OnSelectedIndexChanged(object sender, EventArgs e)
+        /// <summary>
+        /// One row per subject of the picked stage: name, grade, recovery and absences.
+        /// </summary>
+        private View CriarItemNotaEtapa()
         {
-            ListarNotas();
+            var linha = new StackLayout { Orientation = StackOrientation.Horizontal, Padding = new Thickness(10, 5) };
+            var disciplina = new Label { TextColor = Color.Black, FontAttributes = FontAttributes.Bold, HorizontalOptions = LayoutOptions.StartAndExpand };
+            disciplina.SetBinding(Label.TextProperty, "Disciplina.Nome");
+            linha.Children.Add(disciplina);
+            foreach (var (rotulo, campo) in new[] { ("Nota", "Media"), ("Rec.", "Recuperacao"), ("Faltas", "Faltas") })
+            {
+                var valor = new Label { TextColor = Color.Black, HorizontalOptions = LayoutOptions.End };
+                valor.SetBinding(Label.TextProperty, campo, stringFormat: rotulo + ": {0}");
+                linha.Children.Add(valor);
+            }
+            return linha;
         }
-
-        public async void ListarNotas()
-        {
-            WS_MOBILE.ObterNotasEtapasMDLT obterNotasEtapasMDLT = null;
-            WS_MOBILE.GrupoEtapasMDLT grupoEtapa = new WS_MOBILE.GrupoEtapasMDLT();
-            if (etapaSelecionada != null)
-            {
-                stkVisibleStudent.IsVisible = true;
-
-                //SE A ETAPA SELECIONADA JÁ FOI CARREGADA, VAI PASSAR APENAS OS DADOS PARA A LISTVIEW
-                foreach (WS_MOBILE.GrupoEtapasMDLT item in listGrupoEtapasHorizontal)
-                {
-                    if (item.ListaDisciplinas != null)
-                    {
-                        if (item.NomeEtapa == etapaSelecionada.Nome)
-                        {
-                            lista.ItemsSource = item.ListaDisciplinas.OrderBy(x => x.Disciplina);
-                            return;
-                        }
-                    }
-
-
-                }
-
-                //CONFIGURA O BUSY
-                grupoEtapa.IsCarregando = true;
-                indicator.IsBusy = true;
-
-                //VAI PEGANDO AS NOTAS E AS FALTAS DO ALUNO COM BASE NA ETAPA SELECIONADA 
-
-                obterNotasEtapasMDLT = await new WS_MOBILE().ObterNotasEtapas(alunoSelecionado.Codigo, etapaSelecionada.Codigo, etapaSelecionada.Serie, periodo, etapaSelecionada.Nome);
-                indicator.IsBusy = false;
-                //VALIDAÇÃO PARA CASO O ALUNO SELECIONE A ETAPA E NÃO HÁ NENHUM LANÇAMENTO EM NOTAS OU FALTAS
-                if (obterNotasEtapasMDLT != null)
-                {
-                    grupoEtapa.ListaDisciplinas = new System.Collections.ObjectModel.ObservableCollection<ListaDisciplinas>(obterNotasEtapasMDLT.ActListaDisciplinas);
-                    grupoEtapa.NomeEtapa = etapaSelecionada.Nome;
-                    listGrupoEtapasHorizontal.Add(grupoEtapa);
-
-                    //VAI LISTAR OS ALUNOS POR ETAPA SELECIONADA  VALIDAÇÃO PARA QUE NÃO SE ATUALIZE COM DADOS REPETIDOS
-                    if (grupoEtapa.ListaDisciplinas.Count > 0)
-                    {
-                        await App.Current.MainPage.Navigation.PushModalAsync(new Erro(eMessage.ErroTabelaDuplicada));
-                    }
-
-                    lista.ItemsSource = grupoEtapa.ListaDisciplinas.OrderBy(x => x.Disciplina);
-                    lista.SelectedItem = grupoEtapa.ListaDisciplinas[0];
-
-                }
-            }
-            else
-            {
-                stkVisibleStudent.IsVisible = false;
-
-
-                await App.Current.MainPage.Navigation.PushModalAsync(new Erro(eMessage.ErroNenhumEtapaSelecionada));
-
-            }
-
-        }
-
-        async void tapBaixarBoletim(object sender, EventArgs e)
-        {
-            try
-            {
-                await Support.Support.PermiteDownloadArquivos();
-
-                //CONFIGURA O BUSY
-                IsBusy = true;
-
-                var aux = await new WS_MOBILE().ObterBoletim(alunoSelecionado.Codigo.Trim(), alunoSelecionado.CodigoPeriodoDando, alunoSelecionado.Serie.Trim(), alunoSelecionado.Segmento.Trim());
-
-                var caminho = await baixaArquivo(aux, null);
-
-                if (caminho != null)
-                {
-                    if (Device.RuntimePlatform == Device.iOS)
-                    {
-                        string nomeArquivo = caminho.Split(new string[] { "iOS/" }, StringSplitOptions.None)[1];
-                        DependencyService.Get<IFileOpen>().FileOpener(nomeArquivo);
-                    }
-                    else
-                        await App.Current.MainPage.Navigation.PushModalAsync(new Erro(eMessage.ErroBoletimBaixado));
-
-                    Device.InvokeOnMainThreadAsync(async () =>
-                    {
-                        await App.Current.MainPage.Navigation.PopModalAsync(false);
-                        await App.Current.MainPage.Navigation.PushModalAsync(new PDFAberto(caminho, alunoSelecionado.CodigoDestino), false);
-
-                    });
-                }
-            }
-#if Release 
-            catch (Exception r)
-            {
-
-            }
-#endif
-            finally
-            {
-                IsBusy = false;
-            }
-
-
-        }
-
-        async void tapFichaAproveitamento(object sender, EventArgs e)
-        {
-            try
-            {
-                await Support.Support.PermiteDownloadArquivos();
-
-                //CONFIGURA O BUSY
-                IsBusy = true;
-
-                var aux = await new WS_MOBILE().ObterFichaAproveitamento(alunoSelecionado.Codigo.Trim(), alunoSelecionado.CodigoPeriodoDando, alunoSelecionado.Serie.Trim(), alunoSelecionado.Segmento.Trim());
-
-                var caminho = await baixaArquivo(aux, null);
-
-                IsBusy = false;
-
-
-                if (caminho != null)
-                {
-
-                    if (Device.RuntimePlatform == Device.iOS)
-                    {
-                        string nomeArquivo = caminho.Split(new string[] { "iOS/" }, StringSplitOptions.None)[1];
-                        DependencyService.Get<IFileOpen>().FileOpener(nomeArquivo);
-                    }
-                    else
-                        await App.Current.MainPage.Navigation.PushModalAsync(new Erro(eMessage.ErroFichaBaixada));
-
-                    Device.InvokeOnMainThreadAsync(async () =>
-                    {
-                        await App.Current.MainPage.Navigation.PushModalAsync(new PDFAberto(caminho, alunoSelecionado.CodigoDestino), false);
-                    });
-
-                }
-            }
-#if Release
-            catch (Exception r)
-            {
-                IsBusy = false;
-
-            }
-#endif
-            finally
-            {
-                IsBusy = false;
-            }
-
-
-        }
-
     }
 
 }

@@ -1,13 +1,5 @@
-using BusinessLibrary.BLL;
-using BusinessLibrary.Funcoes;
-using BusinessLibrary.Tools;
-using TorteLin.Controles;
-using TorteLin.Essentials;
 using TorteLin.Helpers;
 using TorteLin.ViewModels;
-using TorteLin.ViewModels.Geral;
-using TorteLin.Views.ActionSheet;
-using TorteLin.Views.Modal.Geral;
 using TorteLin.Views.Page.Geral;
 using Xamarin.CommunityToolkit.Extensions;
 using Xamarin.Forms;
@@ -15,7 +7,6 @@ using Xamarin.Forms.Xaml;
 
 namespace TorteLin.Views
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class NotasGerais : ContentPage
     {
         private View CarregarCabecalhoNotas()

@@ -1,10 +1,8 @@
-using TorteLin.ModelView;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
 namespace TorteLin.Views
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class NotasGerais : ContentPage
     {
         private ViewCell CriarCelulaNotas()

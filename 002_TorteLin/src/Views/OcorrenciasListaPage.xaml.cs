@@ -2,7 +2,6 @@ using System;
 using Xamarin.Forms;
 using Xamarin.Forms.PlatformConfiguration.iOSSpecific;
 using Xamarin.Forms.Xaml;
-using TorteLin.Models;
 using TorteLin.ViewModels;
 using Xamarin.Essentials;
 

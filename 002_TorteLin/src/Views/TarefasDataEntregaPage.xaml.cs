@@ -2,7 +2,6 @@ using TorteLin.CustomControls;
 using TorteLin.Helpers;
 using TorteLin.ViewModels;
 using System;
-using Syncfusion.ListView.XForms.Control;
 using System.Threading.Tasks;
 using Xamarin.Essentials;
 using Xamarin.Forms;

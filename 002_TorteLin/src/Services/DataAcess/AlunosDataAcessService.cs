@@ -1,7 +1,6 @@
 using BriviNia.Core;
 using BriviNia.Core.Models;
 using TorteLin.Views;
-using TorteLin.Services.DataAcess.Models;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;

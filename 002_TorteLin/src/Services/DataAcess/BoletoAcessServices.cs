@@ -1,6 +1,4 @@
 using BriviNia.Core;
-using TorteLin.Views.Carteirinha;
-using TorteLin.Services.DataAcess.Models;
 using System.Threading.Tasks;
 using BriviNia.Core.Models;
 using System;

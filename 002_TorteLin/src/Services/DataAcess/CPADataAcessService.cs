@@ -1,6 +1,5 @@
 using BriviNia.Core;
 using BriviNia.Core.Models;
-using TorteLin.Services.DataAcess.Models;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;

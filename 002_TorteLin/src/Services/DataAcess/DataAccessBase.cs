@@ -1,9 +1,8 @@
 using Newtonsoft.Json;
 using BriviNia.Core;
-using BriviNia.Core.EnumeradoresApi;
+using static BriviNia.Core.EnumeradoresApi;
 using BriviNia.Core.Models;
 using BriviNia.Core.Models.Conexao;
-using BriviNia.Core.Models.Cupom;
 using TorteLin.Views;
 using TorteLin.Services.Error;
 using TorteLin.Services.Mensagem;

@@ -4,7 +4,7 @@ using System.Collections.ObjectModel;
 using System.Threading.Tasks;
 using Newtonsoft.Json;
 using BriviNia.Core;
-using BriviNia.Core.EnumeradoresApi;
+using static BriviNia.Core.EnumeradoresApi;
 using BriviNia.Core.Models;
 
 namespace TorteLin.Services.DataAcess

@@ -1,13 +1,10 @@
 using BriviNia.Core.Models;
-using BriviNia.Core.Models.Combos;
-using TorteLin.Services.Enquete;
 using TorteLin.ViewModels;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using BriviNia.Core.ViewModels;
 using Xamarin.CommunityToolkit.UI.Views.Options;
 using TorteLin.Services.Mensagem;
 

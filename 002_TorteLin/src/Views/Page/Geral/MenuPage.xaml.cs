@@ -10,7 +10,7 @@ using TorteLin.ViewModels;
 namespace TorteLin.Views.Page.Geral
 {
     [XamlCompilation(XamlCompilationOptions.Compile)]
-    public partial class MenuPage : TabbedPage
+    public partial class MenuPage : Xamarin.Forms.TabbedPage
     {
         MenuPageViewModel vm;
 

@@ -10,7 +10,7 @@ using Xamarin.Essentials;
 using TorteLin.ViewModels;
 using BriviNia.Core.Models;
 using TorteLin.Helpers;
-using BriviNia.Core.EnumeradoresApi;
+using static BriviNia.Core.EnumeradoresApi;
 using TorteLin.CustomControls;
 using TorteLin.Services;
 using CarouselView.FormsPlugin.Abstractions;
@@ -287,7 +287,7 @@ namespace TorteLin.Views.Page.Geral
             vm.IsBusy = true;
 
             List<TipoInformacao> tiposInformacao = new List<TipoInformacao>();
-            tiposInformacao.Add(TipoInformacao.Provas);
+            tiposInformacao.Add(TipoInformacao.Prova);
 
             // dataInicio and dataFim are shared by all the list handlers and overwritten here. The
             // exams schedule runs from today's UTC date to the end of the default period.
@@ -354,7 +354,7 @@ namespace TorteLin.Views.Page.Geral
         {
             vm.IsBusy = true;
 
-            var tiposInformacao = new List<TipoInformacao> { TipoInformacao.Recado, TipoInformacao.Comunicado };
+            var tiposInformacao = new List<TipoInformacao> { TipoInformacao.Comunicado, TipoInformacao.Comunicado };
 
             // Notices and alerts are limited to the current local day, so the start and the end
             // are the same date.
