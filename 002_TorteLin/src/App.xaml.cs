@@ -138,6 +138,14 @@ namespace TorteLin
             }
             return aluno;
         }
+        /// <summary>
+        /// The image of the app's style with this file name.
+        /// </summary>
+        public ImageSource GetStyleImage(string imagem)
+        {
+            return ImageSource.FromFile(imagem);
+        }
+
         void SetupDependencyServices()
         {
             DependencyService.Register<IMensagemService, MensagemService>();

@@ -59,7 +59,7 @@ namespace TorteLin.Helpers
                 Settings.DataTokenNotificacao = DateTime.Now.Date;
                 await hub.CreateOrUpdateInstallationAsync(installation);
 
-                await serviceLogin.AtualizarTokenDispositivo();
+                await serviceLogin.AtualizarTokenDispositivo(false);
 
                 await GetInstallationAsync();
             }

@@ -169,6 +169,15 @@ namespace TorteLin.ViewModels
         }
 
         /// <summary>
+        /// The start of the default one-week range of class dates: the week that ends on the date
+        /// given.
+        /// </summary>
+        public Task<DateTime> AddDate(DateTime data)
+        {
+            return Task.FromResult(data.Date.AddDays(-7));
+        }
+
+        /// <summary>
         /// Groups items by lesson date into DataTar, keeping the list's newest-first order; only
         /// today's group starts expanded.
         /// </summary>

@@ -101,7 +101,7 @@ namespace TorteLin.Views
             // page.
             if (vmLogin.senhaAlterada)
             {
-                Application.Current.Quit();
+                Xamarin.Forms.Application.Current.Quit();
             }
             vm.IsBusy = false;
         }

@@ -14,7 +14,7 @@ namespace TorteLin.Views
         {
             InitializeComponent();
             // Keeps the tab content inside the iOS safe area.
-            On<iOS>().SetUseSafeArea(safeArea: true);
+            On<iOS>().SetUseSafeArea(true);
             BindingContext = vm = new DocumentosViewModel();
         }
         protected override void OnAppearing()

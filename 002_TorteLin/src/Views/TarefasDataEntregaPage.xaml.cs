@@ -70,22 +70,22 @@ namespace TorteLin.Views
             DateTime DataEntregaFinal = new DateTime();
 
             //Primeira data
-            if (DateTime.Now.Date > PageControl.PeriodoLetivo.DataFim.Date)
+            if (DateTime.Now.Date > Settings.Usuario.PeriodoLetivoPadrao.DataFim.Date)
             {
-                DataEntregaInit = PageControl.PeriodoLetivo.DataFim.Date;
+                DataEntregaInit = Settings.Usuario.PeriodoLetivoPadrao.DataFim.Date;
                 DataEntregaFinal = DataEntregaInit.AddDays(6);
 
-                STKDateInit.MaximumDate = PageControl.PeriodoLetivo.DataFim.Date.AddDays(7);
+                STKDateInit.MaximumDate = Settings.Usuario.PeriodoLetivoPadrao.DataFim.Date.AddDays(7);
 
                 await ChangeDate(DataEntregaInit, DataEntregaFinal);
                 await ChangeDate(DataEntregaInit, DataEntregaFinal);
             }
-            else if (DateTime.Now.Date < PageControl.PeriodoLetivo.DataInicio.Date)
+            else if (DateTime.Now.Date < Settings.Usuario.PeriodoLetivoPadrao.DataInicio.Date)
             {
-                DataEntregaFinal = PageControl.PeriodoLetivo.DataInicio.Date;
+                DataEntregaFinal = Settings.Usuario.PeriodoLetivoPadrao.DataInicio.Date;
                 DataEntregaInit = DataEntregaFinal.AddDays(-6);
 
-                STKDateInit.MaximumDate = PageControl.PeriodoLetivo.DataFim.Date.AddDays(7);
+                STKDateInit.MaximumDate = Settings.Usuario.PeriodoLetivoPadrao.DataFim.Date.AddDays(7);
 
                 await ChangeDate(DataEntregaInit, DataEntregaFinal);
                 await ChangeDate(DataEntregaInit, DataEntregaFinal);
@@ -93,26 +93,26 @@ namespace TorteLin.Views
             else
             {
                 // Near the period start the range is the 7 days ending today.
-                if (DateTime.Now.AddDays(-6).Date < PageControl.PeriodoLetivo.DataInicio.Date)
+                if (DateTime.Now.AddDays(-6).Date < Settings.Usuario.PeriodoLetivoPadrao.DataInicio.Date)
                 {
                     DataEntregaFinal = DateTime.Now.Date;
                     DataEntregaInit = DataEntregaFinal.AddDays(-6);
 
-                    STKDateInit.MaximumDate = PageControl.PeriodoLetivo.DataFim.Date.AddDays(7);
+                    STKDateInit.MaximumDate = Settings.Usuario.PeriodoLetivoPadrao.DataFim.Date.AddDays(7);
 
                     await ChangeDate(DataEntregaInit, DataEntregaFinal);
                     await ChangeDate(DataEntregaInit, DataEntregaFinal);
                 }
-                else if (DateTime.Now.Date.AddDays(6) > PageControl.PeriodoLetivo.DataFim.Date)
+                else if (DateTime.Now.Date.AddDays(6) > Settings.Usuario.PeriodoLetivoPadrao.DataFim.Date)
                 {
                     // Final date is two days before DataFim. With 3 days left (today 10, DataFim
                     // 13) the range is 4..11.
-                    var Diferenca = PageControl.PeriodoLetivo.DataFim.Date.Subtract(DateTime.Now.Date) - TimeSpan.FromDays(2);
+                    var Diferenca = Settings.Usuario.PeriodoLetivoPadrao.DataFim.Date.Subtract(DateTime.Now.Date) - TimeSpan.FromDays(2);
 
                     DataEntregaInit = DateTime.Now.AddDays(-6).Date;
                     DataEntregaFinal = DateTime.Now.Date.Add(Diferenca).Date;
 
-                    STKDateInit.MaximumDate = PageControl.PeriodoLetivo.DataFim.Date.AddDays(7);
+                    STKDateInit.MaximumDate = Settings.Usuario.PeriodoLetivoPadrao.DataFim.Date.AddDays(7);
 
                     await ChangeDate(DataEntregaInit, DataEntregaFinal);
                     await ChangeDate(DataEntregaInit, DataEntregaFinal);

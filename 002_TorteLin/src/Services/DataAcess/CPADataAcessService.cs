@@ -107,9 +107,9 @@ namespace TorteLin.Services.DataAcess
                 Excluir = excluir
             };
 
-            // PutSync returns a Task; reading Result blocks, and on the UI thread this can
-            // deadlock if the awaited continuation needs that thread.
-            var responseAPI = PutSync(requisicao, apiAdrress);
+            // The request runs off the caller's thread, so reading Result below does not wait on
+            // a continuation queued to the blocked UI thread.
+            var responseAPI = Task.Run(() => PutSync(requisicao, apiAdrress));
             RespostaEnquete retorno = new RespostaEnquete();
 
             // A null reply, as after a timeout or failure, leaves an empty RespostaEnquete instead

@@ -224,6 +224,61 @@ namespace TorteLin.Views.Page.Geral
             }
             catch { }
         }
+        /// <summary>
+        /// Builds one frame per question of the survey's groups, numbered in ClassId, and counts
+        /// the questions and the answered ones. Questions after the first unanswered one stay
+        /// hidden until liberaPergunta shows them. A single-choice question is a picker with the
+        /// complement editor and its button after it; a multiple-choice one is a check box per
+        /// option.
+        /// </summary>
+        private void carregaGrade()
+        {
+            int ordem = 0;
+            vm.totalPerguntas = 0;
+            vm.respondidas = 0;
+            foreach (var grupo in vm.listGrupos)
+                foreach (var p in grupo.perguntas.OrderBy(x => x.Ordem))
+                {
+                    bool respondida = p.resposta != null || p.respostaMultipla?.Count > 0;
+                    vm.totalPerguntas++;
+                    if (respondida)
+                        vm.respondidas++;
+                    string titulo = grupo.Descricao + " - " + p.Descricao;
+                    if (p.disciplina != null)
+                        titulo += " (" + p.disciplina.Nome + " - " + p.disciplina.Professor?.Nome + ")";
+                    var stkPergunta = new StackLayout();
+                    stkPergunta.Children.Add(new Label { Text = titulo, FontAttributes = FontAttributes.Bold, TextColor = Color.Black });
+                    if (p.MultiplaEscolha)
+                    {
+                        foreach (var o in p.opcoes)
+                        {
+                            int opcao = o.Ordem;
+                            bool marcada = p.respostaMultipla?.Any(r => r.opcao?.Ordem == opcao) == true;
+                            var lblOpcao = new Label { Text = o.Descricao, TextColor = marcada ? Color.Green : Color.Black };
+                            var chk = new CheckBox { IsChecked = marcada };
+                            chk.CheckedChanged += (s, e) => { if (!carregando) salvaMultiplaEscolha(p, opcao, e.Value, ref lblOpcao, stkPergunta); };
+                            stkPergunta.Children.Add(new StackLayout { Orientation = StackOrientation.Horizontal, Children = { chk, lblOpcao } });
+                        }
+                    }
+                    else
+                    {
+                        var pckResposta = new Picker { Title = "Selecione uma resposta", ItemsSource = p.opcoes.Select(o => o.Descricao).ToList() };
+                        var textoResposta = new Editor { Text = p.resposta?.textoResposta, IsVisible = !string.IsNullOrEmpty(p.resposta?.textoResposta) };
+                        var bSalvar = new Button { Text = "Salvar", IsVisible = textoResposta.IsVisible };
+                        if (p.resposta?.opcao != null)
+                            pckResposta.SelectedIndex = p.resposta.opcao.Ordem - 1;
+                        pckResposta.SelectedIndexChanged += (s, e) => { if (!carregando) salvaResposta(p, ref pckResposta, textoResposta, stkPergunta); };
+                        bSalvar.Clicked += (s, e) => salvaResposta(p, ref pckResposta, textoResposta, stkPergunta);
+                        stkPergunta.Children.Add(new StackLayout { Children = { pckResposta } });
+                        stkPergunta.Children.Add(textoResposta);
+                        stkPergunta.Children.Add(bSalvar);
+                    }
+                    grade.Children.Add(new Frame { ClassId = ordem.ToString(), Content = stkPergunta, IsVisible = mostraPergunta }, 0, ordem++);
+                    if (!respondida)
+                        mostraPergunta = false;
+                }
+        }
+
         private Frame liberaPergunta(StackLayout stkResposta)
         {
             // When there is no next question this returns a new Frame that is not in the grid, so

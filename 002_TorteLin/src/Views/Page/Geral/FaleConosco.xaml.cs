@@ -14,7 +14,7 @@ namespace TorteLin.Views.Page.Geral
         public FaleConosco()
         {
             InitializeComponent();
-            actInd.Color = (Color)Application.Current.Resources["PrimaryColorBackGround"];
+            actInd.Color = (Color)Xamarin.Forms.Application.Current.Resources["PrimaryColorBackGround"];
 
             // Keeps content clear of the notch and home indicator on iOS; other platforms ignore
             // this call.
