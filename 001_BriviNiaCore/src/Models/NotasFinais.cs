@@ -66,7 +66,7 @@ namespace BriviNia.Core.Models
     public class NotasEtapa
     {
         public Disciplina Disciplina { get; set; } = new Disciplina();
-        public string Media { get; set; }
+        public string Nota { get; set; }
         public string Recuperacao { get; set; }
         public string Faltas { get; set; }
     }

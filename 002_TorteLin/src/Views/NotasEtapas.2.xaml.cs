@@ -167,7 +167,7 @@ namespace TorteLin.Views
             var disciplina = new Label { TextColor = Color.Black, FontAttributes = FontAttributes.Bold, HorizontalOptions = LayoutOptions.StartAndExpand };
             disciplina.SetBinding(Label.TextProperty, "Disciplina.Nome");
             linha.Children.Add(disciplina);
-            foreach (var (rotulo, campo) in new[] { ("Nota", "Media"), ("Rec.", "Recuperacao"), ("Faltas", "Faltas") })
+            foreach (var (rotulo, campo) in new[] { ("Nota", "Nota"), ("Rec.", "Recuperacao"), ("Faltas", "Faltas") })
             {
                 var valor = new Label { TextColor = Color.Black, HorizontalOptions = LayoutOptions.End };
                 valor.SetBinding(Label.TextProperty, campo, stringFormat: rotulo + ": {0}");

@@ -21,7 +21,8 @@ namespace TorteLin.Services.DataAcess
     /// </summary>
     public class DataAccessBase
     {
-        public string API = @"https://webapi.example/webapi_producao/api/";
+        // Setting TORTELIN_API points the app at another server; the school's address is the default.
+        public string API = Environment.GetEnvironmentVariable("TORTELIN_API") ?? @"https://webapi.example/webapi_producao/api/";
         public TrataErros trataErros = new TrataErros();
 
         /// <summary>

@@ -50,7 +50,8 @@ namespace TorteLin.Services.DataAcess.Customers
         public async Task<string> DalsanoBibliotecaVirtual(String codUsuario, String chaveMd5)
         {
 
-            var url = "https://library-sso.example/SSO/college";
+            // Setting TORTELIN_BIBLIOTECA points the sign-on at another server.
+            var url = Environment.GetEnvironmentVariable("TORTELIN_BIBLIOTECA") ?? "https://library-sso.example/SSO/college";
             try
             {
                 var dict = new Dictionary<string, string>

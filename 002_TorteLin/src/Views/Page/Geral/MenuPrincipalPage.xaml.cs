@@ -38,6 +38,7 @@ namespace TorteLin.Views.Page.Geral
         {
             InitializeComponent();
             this.BindingContext = vm = new MenuPrincipalViewModel();
+            montaMenu();
 
             On<Xamarin.Forms.PlatformConfiguration.iOS>().SetUseSafeArea(true);
 
@@ -103,6 +104,64 @@ namespace TorteLin.Views.Page.Geral
             notification.RestoreLogOut();
 
             vm.IsBusy = false;
+        }
+
+        /// <summary>
+        /// One tile per screen the home menu opens, each shown by its TelasDisponiveis flag.
+        /// </summary>
+        private void montaMenu()
+        {
+            var tiles = new (string Icone, string Texto, string Tela, EventHandler Acao)[]
+            {
+                ("\uE227", "Financeiro", "Financeiro", tapFinanceiro),
+                ("\uE80C", "Notas", "Notas", tapNotas),
+                ("\uE8B5", "Horário", "Horario", tapHorario),
+                ("\uE614", "Faltas", "Faltas", tapFrequencia),
+                ("\uE879", "Catraca", "Catraca", tapCatraca),
+                ("\uE873", "Provas", "CronogramaProvas", tapProvas),
+                ("\uE85D", "Tarefas", "Tarefas", tapConteudos),
+                ("\uE002", "Ocorrências", "Ocorrencia", tapOcorrencias),
+                ("\uE7EF", "Professores", "MuralProfessor", tapProfessor),
+                ("\uE916", "Calendário", "Calendario", tapCalendario),
+                ("\uE878", "Eventos", "Eventos", tapEventos),
+                ("\uE0BF", "Informativo", "Informativo", tapAvisos),
+                ("\uE7F4", "Alertas", "Alerta", tapAlertas),
+                ("\uE873", "Documentos", "Documentos", tapDocumentos),
+                ("\uE89C", "Solicitar Documentos", "DocumentosSolicitacao", tapDocumentosSolicitacao),
+                ("\uE04B", "Aulas", "VideoAula", tapAulas),
+                ("\uE0B0", "Fale Conosco", "FaleConosco", tapFaleConosco),
+                ("\uE8AF", "CPA", "CPA", tapCPA),
+                ("\uE80B", "PositivoON", "PositivoON", tapDinamicoPositivoon),
+                ("\uE80B", "Portal EaD", "EAD", tapDalsanoEaD),
+                ("\uE431", "Biblioteca Virtual", "BibliotecaVirtual", tapDalsanoBibliotecaVirtual),
+                ("\uE431", "Minha Biblioteca", "MinhaBiblioteca", tapDalsanoMinhaBiblioteca),
+                ("\uE0BE", "GSuite", "GSuite", TapDalsanoGSuite),
+                ("\uE7FD", "Rematrícula", "MatriculaOnline", ReMatricula_Clicked),
+                ("\uE8B8", "Configurações", "Configuracao", tapConfiguracao),
+            };
+            var grade = new FlexLayout { Wrap = FlexWrap.Wrap, JustifyContent = FlexJustify.SpaceEvenly };
+            foreach (var tile in tiles)
+            {
+                var toque = new TapGestureRecognizer();
+                toque.Tapped += tile.Acao;
+                var frame = new Frame
+                {
+                    Style = (Style)Xamarin.Forms.Application.Current.Resources["StyleMenuItensSuperior"],
+                    Margin = 4,
+                    Content = new StackLayout
+                    {
+                        Children =
+                        {
+                            new Label { Text = tile.Icone, Style = (Style)Xamarin.Forms.Application.Current.Resources["StyleIconsMenuSuperiorItensMaterial"] },
+                            new Label { Text = tile.Texto, Style = (Style)Xamarin.Forms.Application.Current.Resources["StyleMenuSuperiorItens"] }
+                        }
+                    }
+                };
+                frame.GestureRecognizers.Add(toque);
+                frame.SetBinding(IsVisibleProperty, "TelasDisponiveis." + tile.Tela);
+                grade.Children.Add(frame);
+            }
+            ItensMenu.Children.Add(grade);
         }
 
         /// <summary>
