@@ -52,6 +52,7 @@ namespace Android.StandIn
             VersionCode = (int)root.Attribute(A + "versionCode");
             Authority = root.Descendants("provider").Select(p => (string)p.Attribute(A + "authorities")).FirstOrDefault();
             Permissions = root.Elements("uses-permission").Select(p => (string)p.Attribute(A + "name")).ToHashSet();
+            Xamarin.Essentials.VersionTracking.CurrentVersion = VersionName;
             var launcher = head.GetTypes().Single(t => t.GetCustomAttribute<ActivityAttribute>()?.MainLauncher == true);
             var activity = Start(new Intent(Application.Context, launcher));
             Pump();

@@ -7,6 +7,7 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using Android.StandIn;
+using Xamarin.CommunityToolkit.UI.Views;
 using Xamarin.Forms;
 using Xamarin.Forms.Internals;
 
@@ -17,7 +18,6 @@ namespace Device
         readonly TextWriter output;
         readonly List<object> dialogs = new List<object>();
         readonly List<string> log = new List<string>();
-        readonly HashSet<Page> enabled = new HashSet<Page>();
         List<Page> shown = new List<Page>();
         // Rebuilt by every Render: the lines, what can be tapped, the numbered inputs and the rows of lists.
         readonly List<string> lines = new List<string>();
@@ -32,8 +32,8 @@ namespace Device
             MessagingCenter.Subscribe<Page, AlertArguments>(this, Page.AlertSignalName, (p, a) => dialogs.Add(a));
             MessagingCenter.Subscribe<Page, ActionSheetArguments>(this, Page.ActionSheetSignalName, (p, a) => dialogs.Add(a));
             MessagingCenter.Subscribe<Page, PromptArguments>(this, Page.PromptSignalName, (p, a) => dialogs.Add(a));
-            // A handler awaiting an open dialog waits for the user, so Pump need not wait for it.
-            Host.WaitingForUser = () => dialogs.Count > 0;
+            // A handler awaiting an open dialog or popup waits for the user, so Pump need not wait for it.
+            Host.WaitingForUser = () => dialogs.Count > 0 || Popup.Open.Count > 0;
         }
 
         public void Start()
@@ -139,7 +139,7 @@ namespace Device
                 var chain = Chain();
                 var gone = shown.Except(chain).Reverse().ToList();
                 var come = chain.Except(shown).ToList();
-                var fresh = all.Where(enabled.Add).ToList();
+                var fresh = all.Where(p => !p.IsPlatformEnabled).ToList();
                 if (gone.Count + come.Count + fresh.Count == 0)
                     return;
                 foreach (var p in fresh)
@@ -175,7 +175,7 @@ namespace Device
             try
             {
                 var chain = shown;
-                var popup = (Xamarin.CommunityToolkit.UI.Views.Popup.Open as IEnumerable)?.Cast<Element>().LastOrDefault();
+                var popup = Popup.Open.LastOrDefault();
                 if (Host.Current == null || chain.Count == 0 && popup == null)
                     lines.Add(Host.Current == null ? "== (the app is closed) ==" : "== (no page) ==");
                 else if (popup != null)

@@ -2,14 +2,6 @@ using Android.App;
 using Android.Animation;
 using Android.Content;
 using Android.OS;
-using Android.Runtime;
-using Android.Views;
-using Android.Widget;
-
-using Xamarin.Forms.Platform.Android;
-using Android.Media;
-
-using Plugin.Permissions;
 
 using Xamarin.Essentials;
 

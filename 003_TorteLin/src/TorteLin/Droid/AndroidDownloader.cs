@@ -1,7 +1,3 @@
-using Android.OS;
-
-using Java.IO;
-
 using TorteLin.CustomControls;
 
 using System;
@@ -9,10 +5,9 @@ using System.ComponentModel;
 using System.IO;
 using System.Net;
 
-using Xamarin.Essentials;
 using Xamarin.Forms;
 
-using File = System.IO.File;
+[assembly: Xamarin.Forms.Dependency(typeof(TorteLin.Droid.AndroidDownloader))]
 
 namespace TorteLin.Droid
 {

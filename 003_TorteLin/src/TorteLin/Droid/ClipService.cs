@@ -4,6 +4,8 @@ using TorteLin.CustomControls;
 
 using Xamarin.Forms;
 
+[assembly: Xamarin.Forms.Dependency(typeof(TorteLin.Droid.ClipService))]
+
 namespace TorteLin.Droid
 {
     public class ClipService : IClipService

@@ -1,20 +1,13 @@
 using Android;
 using Android.App;
-using Android.Content;
 using Android.Content.PM;
 using Android.Content.Res;
 using Android.OS;
 using Android.Runtime;
 using Android.Util;
-using Android.Views;
-using Android.Widget;
-
-using AndroidX.Core.App;
-using AndroidX.Core.Content;
 
 using Firebase.Messaging;
 
-using TorteLin.CustomControls;
 using TorteLin.Services.DataAcess;
 
 using Rg.Plugins.Popup;
@@ -130,7 +123,7 @@ namespace TorteLin.Droid
             // normally.
             Notificacao notificacao = new Notificacao();
 
-            notificacao.page = Pagina.Menu;
+            notificacao.page = Pagina.Nenhum;
 
             if (Intent.Extras != null)
             {
@@ -147,10 +140,10 @@ namespace TorteLin.Droid
                                     notificacao.page = Pagina.Frequencia;
                                     break;
                                 case "avisos":
-                                    notificacao.page = Pagina.Avisos;
+                                    notificacao.page = Pagina.Aviso;
                                     break;
                                 case "ocorrencias":
-                                    notificacao.page = Pagina.Ocorrencias;
+                                    notificacao.page = Pagina.Ocorrencia;
                                     break;
                                 case "professor":
                                     notificacao.page = Pagina.Professor;
@@ -162,7 +155,7 @@ namespace TorteLin.Droid
                                     notificacao.page = Pagina.FinanceiroDetalhe;
                                     break;
                                 case "aulas":
-                                    notificacao.page = Pagina.AgendaAulas;
+                                    notificacao.page = Pagina.Aulas;
                                     break;
                             }
                         else
@@ -189,7 +182,7 @@ namespace TorteLin.Droid
             }
 
             //SE O APP FOI LANÇADO PELO USUÁRIO DIRETAMENTE, SEGUE SEU CURSO E NÃO INICIA NOTIFICAÇÃO
-            if (notificacao.page == Pagina.Menu)
+            if (notificacao.page == Pagina.Nenhum)
             {
                 LoadApplication(new App());
             }

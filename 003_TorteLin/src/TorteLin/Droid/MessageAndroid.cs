@@ -2,7 +2,7 @@ using Android.Widget;
 
 using TorteLin.CustomControls;
 
-using Toast = Android.Widget.Toast;
+[assembly: Xamarin.Forms.Dependency(typeof(TorteLin.Droid.MessageAndroid))]
 
 namespace TorteLin.Droid
 {

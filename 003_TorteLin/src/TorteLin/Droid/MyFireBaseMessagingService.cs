@@ -2,7 +2,6 @@ using Android.App;
 using Android.Content;
 using Android.Gms.Extensions;
 using AndroidX.Core.App;
-using AndroidX.Core.Content;
 using Firebase.Messaging;
 using System;
 using System.Collections.Generic;

@@ -14,6 +14,102 @@ namespace TorteLin.Droid
 		static Resource() {
 			global::Android.Runtime.ResourceIdManager.UpdateIdValues();
 		}
+		
+		public partial class Drawable
+		{
+			public const int common_full_open_on_phone = 0x7F080000;
+			public const int logo_inst = 0x7F080001;
+		}
+		
+		public partial class Id
+		{
+			public const int animation_view = 0x7F0A0000;
+			public const int imagem_logo = 0x7F0A0001;
+		}
+		
+		public partial class Layout
+		{
+			public const int activity_main = 0x7F0D0000;
+			public const int Tabbar = 0x7F0D0001;
+			public const int Toolbar = 0x7F0D0002;
+		}
+		
+		public partial class Mipmap
+		{
+			public const int notification_alert = 0x7F0F0000;
+			public const int notification_comunicado = 0x7F0F0001;
+			public const int notification_event = 0x7F0F0002;
+			public const int notification_financeiro = 0x7F0F0003;
+			public const int notification_frequencia = 0x7F0F0004;
+			public const int notification_logo = 0x7F0F0005;
+			public const int notification_news = 0x7F0F0006;
+			public const int notification_ocorrencia = 0x7F0F0007;
+			public const int notification_prova = 0x7F0F0008;
+			public const int notification_recesso = 0x7F0F0009;
+		}
+		
+		public partial class Style
+		{
+			public const int MainTheme = 0x7F130000;
+			public const int Theme_Splash = 0x7F130001;
+			
+			static Style()
+			{
+				global::Android.Runtime.ResourceIdManager.UpdateIdValues();
+			}
+			
+			private Style()
+			{
+			}
+		}
+		
+		public partial class Styleable
+		{
+			
+			private Styleable()
+			{
+			}
+		}
+		
+		/// <summary>
+		///  An Xml resource, as file resources are reflected.
+		/// </summary>
+		public partial class Xml
+		{
+			
+			// aapt resource value: 0x7F120000
+			public const int image_share_filepaths = 2131886080;
+			
+			// aapt resource value: 0x7F120001
+			public const int provider_paths = 2131886081;
+			
+			// aapt resource value: 0x7F120002
+			public const int standalone_badge = 2131886082;
+			
+			// aapt resource value: 0x7F120003
+			public const int standalone_badge_gravity_bottom_end = 2131886083;
+			
+			// aapt resource value: 0x7F120004
+			public const int standalone_badge_gravity_bottom_start = 2131886084;
+			
+			// aapt resource value: 0x7F120005
+			public const int standalone_badge_gravity_top_start = 2131886085;
+			
+			// aapt resource value: 0x7F120006
+			public const int standalone_badge_offset = 2131886086;
+			
+			// aapt resource value: 0x7F120007
+			public const int xamarin_essentials_fileprovider_file_paths = 2131886087;
+			
+			static Xml()
+			{
+				global::Android.Runtime.ResourceIdManager.UpdateIdValues();
+			}
+			
+			private Xml()
+			{
+			}
+		}
 	}
 }
 #pragma warning restore 1591

@@ -1,10 +1,8 @@
-using Android.App;
 using Android.Content.PM;
 
 using TorteLin.CustomControls;
 
-
-using Xamarin.Forms;
+[assembly: Xamarin.Forms.Dependency(typeof(VersionAndBuildNumber.Droid.DependencyServices.VersionAndBuild_Android))]
 
 namespace VersionAndBuildNumber.Droid.DependencyServices
 {
