@@ -54,9 +54,16 @@ namespace Android.StandIn
             Permissions = root.Elements("uses-permission").Select(p => (string)p.Attribute(A + "name")).ToHashSet();
             Xamarin.Essentials.VersionTracking.CurrentVersion = VersionName;
             var launcher = head.GetTypes().Single(t => t.GetCustomAttribute<ActivityAttribute>()?.MainLauncher == true);
-            var activity = Start(new Intent(Application.Context, launcher));
-            Pump();
+            Activity activity = null;
+            Run(() => activity = Start(new Intent(Application.Context, launcher)));
             return activity;
+        }
+
+        // Input reaches the app as work on the main looper, as on Android; then the looper runs until the app is idle.
+        static void Run(Action action)
+        {
+            Looper.Post(_ => action(), null);
+            Pump();
         }
 
         public static void Pump()
@@ -71,25 +78,16 @@ namespace Android.StandIn
             finally { pumping = false; }
         }
 
-        public static void Back()
-        {
-            Current?.OnBackPressed();
-            Pump();
-        }
+        public static void Back() => Run(() => Current?.OnBackPressed());
 
         public static void TapNotification(int index)
         {
             var n = notifications[index];
             if (n.AutoCancel) notifications.Remove(n);
-            n.ContentIntent?.Send();
-            Pump();
+            Run(() => n.ContentIntent?.Send());
         }
 
-        public static void SendPush(IDictionary<string, string> data)
-        {
-            MessagingService().OnMessageReceived(new RemoteMessage(data));
-            Pump();
-        }
+        public static void SendPush(IDictionary<string, string> data) => Run(() => MessagingService().OnMessageReceived(new RemoteMessage(data)));
 
         internal static FirebaseMessagingService MessagingService() => (FirebaseMessagingService)Activator.CreateInstance(Head.GetTypes().Single(t =>
             typeof(FirebaseMessagingService).IsAssignableFrom(t) && t.IsDefined(typeof(ServiceAttribute))

@@ -109,13 +109,11 @@ namespace TorteLin.ViewModels
 
             Items = await retornaDiasdaSemana();
 
-            // temEaD is reset to false just before the test below and nothing in between sets it,
-            // so within this method the presential list is the one used.
-            temEaD = false;
             listHorarios = new ObservableCollection<Horario>();
             horarioDia = new ObservableCollection<Horario>();
             ObservableCollection<Horario> listHorariosPresencial = await serviceHorario.BuscarInformacoes();
             ObservableCollection<Horario> listHorariosEad = await serviceHorario.BuscarHorarioEaD();
+            temEaD = listHorariosEad.Count > 0;
             if (temEaD && ehEaD)
             {
                 foreach (var item in listHorariosEad.ToList().OrderBy(h => h.Descricao))

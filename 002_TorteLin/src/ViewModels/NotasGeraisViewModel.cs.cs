@@ -726,6 +726,8 @@ namespace TorteLin.ViewModels
 
                 }
             }
+            listaIsVisible = listNotas.Count > 0;
+            notfoundIsVisible = !listaIsVisible;
             notificaObjetos();
         }
 

@@ -16,6 +16,12 @@ namespace TorteLin.Views
         /// </summary>
         int dia;
 
+        public GradeHorariaPage()
+        {
+            InitializeComponent();
+            BindingContext = vm = new GradeHorariaPageViewModel();
+        }
+
         protected override async void OnAppearing()
         {
             base.OnAppearing();
