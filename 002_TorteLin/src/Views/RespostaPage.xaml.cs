@@ -171,9 +171,8 @@ namespace TorteLin.Views
             // The reply is sent only after every upload has finished, with just the files that got
             // a link.
             var retorno = await dataAcessService.EnviaRespostasPublicacao(_Id, Resposta.Text, lstArquivos);
-            // Only a result other than "OK" leads back to the previous page; "OK" shows the error
-            // message.
-            if (retorno != "OK")
+            // Only "OK" leads back to the previous page; anything else shows the error message.
+            if (retorno == "OK")
             {
                 await Navigation.PopAsync();
             }
@@ -181,6 +180,8 @@ namespace TorteLin.Views
             {
                 var mensagem = new TorteLin.Services.Mensagem.MensagemService();
                 await mensagem.MostrarMensagemAsync("Erro", "Houve algum erro no envio da resposta. Favor tente novamente.");
+                btEnviar.BackgroundColor = (Color)Application.Current.Resources["PrimaryColorBackGround"];
+                btEnviar.IsEnabled = true;
             }
             vm.IsBusy = false;
         }

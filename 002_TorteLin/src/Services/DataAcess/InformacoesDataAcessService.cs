@@ -262,6 +262,9 @@ namespace TorteLin.Services.DataAcess
                 lstTipos.Add(EnumeradoresApi.TipoInformacao.Calendario);
                 lstTipos.Add(EnumeradoresApi.TipoInformacao.AulaEad);
                 lstTipos.Add(EnumeradoresApi.TipoInformacao.AulaPresencial);
+                lstTipos.Add(EnumeradoresApi.TipoInformacao.Financeiro);
+                lstTipos.Add(EnumeradoresApi.TipoInformacao.Prova);
+                lstTipos.Add(EnumeradoresApi.TipoInformacao.Tarefa);
 
                 await BuscarInformacoes(de, ate, lstTipos);
             }
@@ -497,8 +500,8 @@ namespace TorteLin.Services.DataAcess
         }
 
         /// <summary>
-        /// Returns the raw server response; empty string on failure, since the error is handled
-        /// here and not rethrown.
+        /// Returns the server's decoded answer ("OK" on success); empty string on failure, since
+        /// the error is handled here and not rethrown.
         /// </summary>
         public async Task<string> EnviaRespostasPublicacao(string pID, string texto, List<Arquivo> arquivos)
         {
@@ -516,7 +519,7 @@ namespace TorteLin.Services.DataAcess
                     Arquivos = arquivos
 
                 };
-                return await Put(requisicao, apiAdrress, true);
+                return JsonConvert.DeserializeObject<string>(await Put(requisicao, apiAdrress, true));
 
 
 
