@@ -1,15 +1,16 @@
 // Stand-in for the phone's screen and touch (the Xamarin.Forms Android renderers): shows the current page as text and plays a user's commands on it.
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Text.RegularExpressions;
 using Android.StandIn;
 using Xamarin.CommunityToolkit.UI.Views;
 using Xamarin.Forms;
 using Xamarin.Forms.Internals;
+using AndroidSpecific = Xamarin.Forms.PlatformConfiguration.AndroidSpecific;
 
 namespace Device
 {
@@ -17,6 +18,7 @@ namespace Device
     {
         readonly TextWriter output;
         readonly List<object> dialogs = new List<object>();
+        Application app;
         readonly List<string> log = new List<string>();
         List<Page> shown = new List<Page>();
         // Rebuilt by every Render: the lines, what can be tapped, the numbered inputs and the rows of lists.
@@ -29,11 +31,16 @@ namespace Device
         public Phone(TextWriter output = null)
         {
             this.output = output ?? Console.Out;
-            MessagingCenter.Subscribe<Page, AlertArguments>(this, Page.AlertSignalName, (p, a) => dialogs.Add(a));
-            MessagingCenter.Subscribe<Page, ActionSheetArguments>(this, Page.ActionSheetSignalName, (p, a) => dialogs.Add(a));
-            MessagingCenter.Subscribe<Page, PromptArguments>(this, Page.PromptSignalName, (p, a) => dialogs.Add(a));
-            // A handler awaiting an open dialog or popup waits for the user, so Pump need not wait for it.
-            Host.WaitingForUser = () => dialogs.Count > 0 || Popup.Open.Count > 0;
+            MessagingCenter.Subscribe<Page, AlertArguments>(this, Page.AlertSignalName, (p, a) => Dialogs.Add(a));
+            MessagingCenter.Subscribe<Page, ActionSheetArguments>(this, Page.ActionSheetSignalName, (p, a) => Dialogs.Add(a));
+            MessagingCenter.Subscribe<Page, PromptArguments>(this, Page.PromptSignalName, (p, a) => Dialogs.Add(a));
+            // Asked by Pump when nothing is queued but async handlers run: pages get enabled, so that alerts they queued open,
+            // and a handler awaiting an open dialog or popup waits for the user, so Pump need not wait for it.
+            Host.WaitingForUser = () =>
+            {
+                Enable();
+                return Dialogs.Count > 0 || Popup.Open.Count > 0;
+            };
         }
 
         public void Start()
@@ -72,19 +79,19 @@ namespace Device
                 case "type":
                     act = Find<InputView>(target, v => v is Entry e ? e.Placeholder : (v as Editor)?.Placeholder) is InputView iv ? () =>
                     {
-                        ((IElementController)iv).SetValueFromRenderer(InputView.TextProperty, value);
+                        Set(iv, InputView.TextProperty, value);
                         if (iv is Entry en) en.SendCompleted(); else ((Editor)iv).SendCompleted();
                     } : (Action)null;
                     break;
                 case "pick":
                     var picker = Find<Picker>(target, p => p.Title);
-                    var index = picker == null ? -1 : Match(picker.Items.ToList(), value, s => s);
-                    act = index < 0 ? null : () => ((IElementController)picker).SetValueFromRenderer(Picker.SelectedIndexProperty, index);
+                    var index = picker == null ? -1 : picker.Items.IndexOf(Matches(picker.Items, value, s => s).FirstOrDefault());
+                    act = index < 0 ? null : () => Set(picker, Picker.SelectedIndexProperty, index);
                     break;
                 case "date":
                     var dp = Find<DatePicker>(target, d => null);
                     act = dp != null && DateTime.TryParseExact(value, "yyyy-MM-dd", CultureInfo.InvariantCulture, DateTimeStyles.None, out var date)
-                        ? () => ((IElementController)dp).SetValueFromRenderer(DatePicker.DateProperty, date) : (Action)null;
+                        ? () => Set(dp, DatePicker.DateProperty, date) : (Action)null;
                     break;
                 case "push":
                     var data = rest.Split(';').Select(p => p.Split(new[] { '=' }, 2)).Where(p => p.Length == 2)
@@ -94,7 +101,7 @@ namespace Device
                 case "notification":
                     act = int.TryParse(rest, out var n) && n >= 1 && n <= Host.Notifications.Count ? () => Host.TapNotification(n - 1) : (Action)null;
                     break;
-                case "photo": act = () => Plugin.Media.CrossMedia.NextPath = Path.GetFullPath(rest); break;
+                case "photo": act = rest.Length == 0 ? null : () => Plugin.Media.CrossMedia.NextPath = Path.GetFullPath(rest); break;
                 default: return $"[error] unknown command: {verb}";
             }
             if (act == null)
@@ -103,15 +110,32 @@ namespace Device
             return Screen();
         }
 
-        // As Android's Forms platform does: the back button goes to the top modal page first, and pops it if the page does not handle it.
-        static void Back()
+        // The open dialogs, newest last; those of an app that is gone (its activity finished) went with it.
+        List<object> Dialogs
+        {
+            get
+            {
+                if (app != Application.Current)
+                    dialogs.Clear();
+                app = Application.Current;
+                return dialogs;
+            }
+        }
+
+        // As Android's Forms platform does: the back button cancels the newest dialog, else goes to the top modal page, popping it if the page does not handle it.
+        void Back()
         {
             var modal = Application.Current?.MainPage?.Navigation.ModalStack.LastOrDefault();
-            if (modal == null)
+            if (Answer(null) is Action cancel)
+                cancel();
+            else if (modal == null)
                 Host.Back();
             else if (!modal.SendBackButtonPressed())
                 modal.Navigation.PopModalAsync();
         }
+
+        // What a renderer does for the user's input: the value changes, its bindings stay.
+        static void Set(Element e, BindableProperty property, object value) => ((IElementController)e).SetValueFromRenderer(property, value);
 
         void Guard(Action action)
         {
@@ -134,22 +158,26 @@ namespace Device
                 for (int tries = 0; tries < 50; tries++)
                     try { Host.Pump(); break; }
                     catch (Exception e) { Crash(e); }
-                var main = Application.Current?.MainPage;
-                var all = main == null ? new List<Page>() : new[] { main }.Concat(main.Navigation.ModalStack).SelectMany(Pages).ToList();
                 var chain = Chain();
                 var gone = shown.Except(chain).Reverse().ToList();
                 var come = chain.Except(shown).ToList();
-                var fresh = all.Where(p => !p.IsPlatformEnabled).ToList();
-                if (gone.Count + come.Count + fresh.Count == 0)
+                if (!Enable() && gone.Count + come.Count == 0)
                     return;
-                foreach (var p in fresh)
-                    Guard(() => p.IsPlatformEnabled = true);
                 shown = chain;
                 foreach (var p in gone)
                     Guard(p.SendDisappearing);
                 foreach (var p in come)
                     Guard(p.SendAppearing);
             }
+        }
+
+        // A renderer's first part: every page in the app's tree gets IsPlatformEnabled, which also opens the alerts it queued. Whether any was new.
+        static bool Enable()
+        {
+            var main = Application.Current?.MainPage;
+            var fresh = main == null ? new List<Page>() : new[] { main }.Concat(main.Navigation.ModalStack).SelectMany(Pages).Where(p => !p.IsPlatformEnabled).ToList();
+            fresh.ForEach(p => p.IsPlatformEnabled = true);
+            return fresh.Count > 0;
         }
 
         static IEnumerable<Page> Pages(Page p) =>
@@ -187,25 +215,32 @@ namespace Device
                 {
                     var leaf = chain.Last();
                     lines.Add($"== {(string.IsNullOrEmpty(leaf.Title) ? leaf.GetType().Name : leaf.Title)} ==");
-                    foreach (var t in chain.OfType<TabbedPage>())
-                    {
-                        lines.Add("tabs: " + string.Join(" | ", t.Children.Select(c => c == t.CurrentPage ? $"[{c.Title}]" : c.Title)));
-                        foreach (var c in t.Children)
-                            targets.Add((c.Title, () => t.CurrentPage = c));
-                    }
+                    // Tab bars where Android puts them: above the page, or below it when placed at the bottom.
+                    var tabs = chain.OfType<TabbedPage>().ToLookup(t => AndroidSpecific.TabbedPage.GetToolbarPlacement(t) == AndroidSpecific.ToolbarPlacement.Bottom);
+                    foreach (var t in tabs[false])
+                        Tabs(t);
                     foreach (var item in chain.SelectMany(p => p.ToolbarItems))
                         Add($"[toolbar {item.Text}]", item.Text, ((IMenuItemController)item).Activate);
                     Walk(leaf);
+                    foreach (var t in tabs[true])
+                        Tabs(t);
                 }
             }
             catch (Exception e) { Crash(e); }
-            foreach (var d in dialogs)
+            foreach (var d in Dialogs)
                 lines.Add(d is AlertArguments a ? $"ALERT {a.Title}: {a.Message}{Buttons(a.Accept, a.Cancel)}"
                     : d is ActionSheetArguments s ? $"SHEET {s.Title}:{Buttons(new[] { s.Destruction }.Concat(s.Buttons ?? new string[0]).Concat(new[] { s.Cancel }).ToArray())}"
                     : d is PromptArguments p ? $"PROMPT {p.Title}: {p.Message}{Buttons(p.Accept, p.Cancel)}" : d.ToString());
             var notes = Host.Notifications;
             for (int i = 0; i < notes.Count; i++)
                 lines.Add($"notification #{i + 1}: {notes[i].Title} - {notes[i].Text}");
+        }
+
+        void Tabs(TabbedPage t)
+        {
+            lines.Add("tabs: " + string.Join(" | ", t.Children.Select(c => c == t.CurrentPage ? $"[{c.Title}]" : c.Title)));
+            foreach (var c in t.Children)
+                targets.Add((c.Title, () => t.CurrentPage = c));
         }
 
         static string Buttons(params string[] names) => string.Concat(names.Where(b => !string.IsNullOrEmpty(b)).Select(b => $" [{b}]"));
@@ -228,19 +263,20 @@ namespace Device
                     foreach (var s in spans ?? Enumerable.Empty<Span>())
                         if (s.GestureRecognizers.OfType<TapGestureRecognizer>().FirstOrDefault() is TapGestureRecognizer g)
                             targets.Add((s.Text, () => g.SendTapped(l)));
-                    var text = spans != null ? string.Concat(spans.Select(s => s.Text)) : l.Text;
-                    if (!string.IsNullOrEmpty(text))
+                    // Icon-font glyphs (private use area) show nothing readable.
+                    var text = new string((spans != null ? string.Concat(spans.Select(s => s.Text)) : l.Text ?? "").Where(ch => ch < '\uE000' || ch > '\uF8FF').ToArray()).Trim();
+                    if (text.Length > 0)
                         Add(text, text, TapOf(l));
                     return;
                 case Button b: Add($"[button {b.Text}]", b.Text, b.SendClicked); return;
                 case ImageButton ib: var name = Source(ib.Source); Add($"[button {name}]", name, ib.SendClicked); return;
                 case Image i: if (Source(i.Source) is string file) Add($"[image {file}]", file, TapOf(i)); return;
-                case Entry en: Input(en, $"entry #{{0}} {en.Placeholder}", en.IsPassword ? new string('*', en.Text?.Length ?? 0) : en.Text); return;
-                case Editor ed: Input(ed, $"editor #{{0}} {ed.Placeholder}", ed.Text); return;
-                case Picker p: Input(p, $"picker #{{0}} {p.Title}", p.SelectedIndex >= 0 && p.SelectedIndex < p.Items.Count ? p.Items[p.SelectedIndex] : "-"); return;
-                case DatePicker d: Input(d, "date #{0}", d.Date.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture)); return;
-                case Switch sw: Input(sw, "switch #{0}", sw.IsToggled ? "on" : "off", () => sw.IsToggled = !sw.IsToggled); return;
-                case CheckBox c: Input(c, "check #{0}", c.IsChecked ? "on" : "off", () => c.IsChecked = !c.IsChecked); return;
+                case Entry en: Input(en, "entry", en.Placeholder, en.IsPassword ? new string('*', en.Text?.Length ?? 0) : en.Text); return;
+                case Editor ed: Input(ed, "editor", ed.Placeholder, ed.Text); return;
+                case Picker p: Input(p, "picker", p.Title, p.SelectedIndex >= 0 && p.SelectedIndex < p.Items.Count ? p.Items[p.SelectedIndex] : "-"); return;
+                case DatePicker d: Input(d, "date", null, d.Date.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture)); return;
+                case Switch sw: Input(sw, "switch", null, sw.IsToggled ? "on" : "off", () => Set(sw, Switch.IsToggledProperty, !sw.IsToggled)); return;
+                case CheckBox c: Input(c, "check", null, c.IsChecked ? "on" : "off", () => Set(c, CheckBox.IsCheckedProperty, !c.IsChecked)); return;
                 case ListView lv: List(lv); return;
                 case ItemsView iv: Items(iv); return;
             }
@@ -248,11 +284,11 @@ namespace Device
                 Walk(child);
         }
 
-        void Input(View v, string format, string text, Action toggle = null)
+        // An input, numbered in screen order: "[entry #2 Placeholder] text"; a switch or check is tapped by its number.
+        void Input(View v, string kind, string label, string text, Action toggle = null)
         {
             inputs.Add(v);
-            var number = "#" + inputs.Count;
-            Add($"[{string.Format(format, inputs.Count).TrimEnd()}] {text}".TrimEnd(), number, toggle);
+            Add($"[{kind} #{inputs.Count}{(string.IsNullOrEmpty(label) ? "" : " " + label)}] {text}".TrimEnd(), "#" + inputs.Count, toggle);
         }
 
         static string Source(ImageSource s) => s is FileImageSource f ? f.File : (s as UriImageSource)?.Uri?.ToString();
@@ -308,7 +344,7 @@ namespace Device
                     view.BindingContext = item;
                     view.Parent = iv;
                 }
-                Row(view, iv is SelectableItemsView s && s.SelectionMode != SelectionMode.None ? () => s.SelectedItem = item : (Action)null);
+                Row(view, iv is SelectableItemsView s && s.SelectionMode != SelectionMode.None ? () => Set(s, SelectableItemsView.SelectedItemProperty, item) : (Action)null);
             }
         }
 
@@ -337,32 +373,43 @@ namespace Device
                 ?? found.FirstOrDefault(v => v == page?.FindByName(target) as T);
         }
 
-        // Index of the first entry whose text equals the wanted text, else contains it (case-insensitive); -1 if none.
-        static int Match<T>(IList<T> list, string wanted, Func<T, string> text)
+        // The entries whose text equals the wanted text, else those containing it (case-insensitive).
+        static List<T> Matches<T>(IEnumerable<T> list, string wanted, Func<T, string> text)
         {
-            var i = list.ToList().FindIndex(x => string.Equals(text(x), wanted, StringComparison.OrdinalIgnoreCase));
-            return i >= 0 || wanted.Length == 0 ? i : list.ToList().FindIndex(x => text(x)?.IndexOf(wanted, StringComparison.OrdinalIgnoreCase) >= 0);
+            var equal = list.Where(x => string.Equals(text(x), wanted, StringComparison.OrdinalIgnoreCase)).ToList();
+            return equal.Count > 0 || wanted.Length == 0 ? equal : list.Where(x => text(x)?.IndexOf(wanted, StringComparison.OrdinalIgnoreCase) >= 0).ToList();
         }
 
+        // "tap <text>": the first tappable element showing the text, in screen order; "tap <text> #k": the k-th of them.
         Action Tap(string text)
         {
-            var tappable = targets.Where(t => t.Tap != null).ToList();
-            var i = Match(tappable, text, t => t.Text);
-            return i < 0 ? null : tappable[i].Tap;
+            var k = Regex.Match(text, @"^(.+) #(\d+)$");
+            var found = Matches(targets.Where(t => t.Tap != null), k.Success ? k.Groups[1].Value : text, t => t.Text);
+            var i = k.Success ? int.Parse(k.Groups[2].Value) - 1 : 0;
+            return i < found.Count ? found[i].Tap : null;
         }
 
+        // Answers the newest dialog (the one on top): an alert's or a sheet's button, a prompt's typed text; null cancels it.
         Action Answer(string text)
         {
-            var d = dialogs.FirstOrDefault();
-            Action answer = null;
-            bool Is(string name) => string.Equals(name, text, StringComparison.OrdinalIgnoreCase);
-            if (d is AlertArguments a && (Is(a.Accept) || Is(a.Cancel)))
-                answer = () => a.SetResult(Is(a.Accept));
-            else if (d is ActionSheetArguments s && new[] { s.Cancel, s.Destruction }.Concat(s.Buttons ?? new string[0]).FirstOrDefault(Is) is string chosen)
-                answer = () => s.SetResult(chosen);
-            else if (d is PromptArguments p)
-                answer = () => p.SetResult(Is(p.Cancel) || Is("cancel") ? null : text);
-            return answer == null ? null : () => { dialogs.Remove(d); answer(); };
+            var d = Dialogs.LastOrDefault();
+            return d != null && Reply(d, text) is Action reply ? () => { dialogs.Remove(d); reply(); } : (Action)null;
+        }
+
+        static Action Reply(object dialog, string text)
+        {
+            bool Is(string name) => name != null && string.Equals(name, text, StringComparison.OrdinalIgnoreCase);
+            switch (dialog)
+            {
+                case AlertArguments a when text == null || Is(a.Accept) || Is(a.Cancel):
+                    return () => a.SetResult(Is(a.Accept));
+                case ActionSheetArguments s:
+                    var chosen = new[] { s.Cancel, s.Destruction }.Concat(s.Buttons ?? new string[0]).FirstOrDefault(Is);
+                    return text == null || chosen != null ? () => s.SetResult(chosen) : (Action)null;
+                case PromptArguments p:
+                    return () => p.SetResult(text == null || Is(p.Cancel) || Is("cancel") ? null : text);
+            }
+            return null;
         }
     }
 }
