@@ -108,10 +108,9 @@ namespace TorteLin.ViewModels
         {
             foreach (var item in listInformacao)
             {
-                // dateInit is compared to a date with no time, so it must be midnight to match.
-                if (item.DataHoraInicio.Date == dateInit)
+                if (item.DataHoraInicio == dateInit)
                 {
-                    if (item.DataHoraFim.Date == dateFinish && item.Descricao == description)
+                    if (item.DataHoraFim == dateFinish && item.Descricao == description)
                     {
                         if(item.TipoTexto == "Financeiro")
                         {

@@ -168,7 +168,7 @@ namespace TorteLin.Views.Page.Geral
                 String id_professor = null;
                 Boolean primeiraRespostaMultipla = true;
 
-                if (p.respostaMultipla != null)
+                if (p.respostaMultipla?.Count > 0)
                     primeiraRespostaMultipla = false;
 
                 if (p.disciplina != null)
@@ -199,6 +199,7 @@ namespace TorteLin.Views.Page.Geral
                 else if (!resposta && p.respostaMultipla.Count == 1)
                 {
                     vm.respondidas--;
+                    notificaTextoTopo();
                 }
 
                 if (p.respostaMultipla == null)
@@ -209,7 +210,10 @@ namespace TorteLin.Views.Page.Geral
                 opcaoVazia.Ordem = opcao;
                 respApenasOpcao.opcao = opcaoVazia;
                 //não tem nada se a opção não veio da, só guarda a opção que contém a ordem
-                p.respostaMultipla.Add(respApenasOpcao);
+                if (resposta)
+                    p.respostaMultipla.Add(respApenasOpcao);
+                else
+                    p.respostaMultipla.RemoveAll(r => r.opcao?.Ordem == opcao);
 
                 var respondido = liberaPergunta(stkPergunta);
                 if (respondido != null)
