@@ -54,19 +54,20 @@ namespace TorteLin
         }
 
         /// <summary>
-        /// Only sets paginaDirecionada and does not navigate. A page value that no case handles
-        /// leaves the field unchanged.
+        /// Sets paginaDirecionada and opens it over the menu. A page value that no case handles
+        /// opens nothing.
         /// </summary>
         public async Task carregaPaginaDirecionada(Notificacao notificacao)
         {
 
             int aa = 0;
+            paginaDirecionada = null;
             // The comparison ignores case. Every match overwrites the selection, so with duplicate
             // ids the last one wins. OrdemAlunoApp records the student's position in listaAlunos,
             // counted from zero. If nothing matches, the previously selected student is kept.
             foreach (Aluno a in Settings.listaAlunos)
             {
-                if (a.Id.ToUpper() == notificacao.id.ToUpper())
+                if (a.Id.ToUpper() == notificacao.id.Split(';')[0].ToUpper())
                 { Settings.AlunoSelecionado = a; Settings.AlunoSelecionado.OrdemAlunoApp = aa; }
                 aa++;
             }
@@ -96,8 +97,7 @@ namespace TorteLin
 
                     FinanceiroDataAcessService financeiroSvc = new FinanceiroDataAcessService();
                     // Picks the entry whose Id equals the part after the separator; when none
-                    // matches, paginaDirecionada is left as it was, so a page from an earlier
-                    // notification can stay selected.
+                    // matches, no page opens.
                     Financeiro fin = (await financeiroSvc.BuscarFinanceiroAluno(idAluno)).Where(fin => fin.Id == idFinanceiro).FirstOrDefault();
 
                     if (fin != null)
@@ -116,6 +116,8 @@ namespace TorteLin
                     paginaDirecionada = new AulasPage();
                     break;
             }
+            if (paginaDirecionada != null)
+                await MainPage.Navigation.PushAsync(paginaDirecionada);
         }
 
         /// <summary>

@@ -94,7 +94,8 @@ namespace Device
                         ? () => Set(dp, DatePicker.DateProperty, date) : (Action)null;
                     break;
                 case "push":
-                    var data = rest.Split(';').Select(p => p.Split(new[] { '=' }, 2)).Where(p => p.Length == 2)
+                    // A ';' starts the next pair only before "key=", so a value may hold one (financeirodetalhe's id "student;charge").
+                    var data = Regex.Split(rest, @";(?=[^;=]+=)").Select(p => p.Split(new[] { '=' }, 2)).Where(p => p.Length == 2)
                         .ToDictionary(p => p[0].Trim(), p => p[1].Trim());
                     act = () => Host.SendPush(data);
                     break;

@@ -1,40 +1,47 @@
-// Stand-in for Microsoft.Azure.NotificationHubs: each hub keeps its installations in memory for the
-// life of the process, with one registration per installation (registration id = installation id).
-using System.Collections.Concurrent;
+// Stand-in for Microsoft.Azure.NotificationHubs: each hub keeps its installations in hubs.json in the
+// data folder, so that, as on the service, they outlast the app's process; one registration per
+// installation (registration id = installation id).
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
+using StandIn;
 
 namespace Microsoft.Azure.NotificationHubs
 {
     public class NotificationHubClient
     {
-        static readonly ConcurrentDictionary<string, ConcurrentDictionary<string, Installation>> Hubs = new ConcurrentDictionary<string, ConcurrentDictionary<string, Installation>>();
-        readonly ConcurrentDictionary<string, Installation> installations;
+        static readonly JsonStore Hubs = new JsonStore("hubs.json");
+        readonly string hub;
 
-        NotificationHubClient(string hubPath) => installations = Hubs.GetOrAdd(hubPath, _ => new ConcurrentDictionary<string, Installation>());
+        NotificationHubClient(string hubPath) => hub = hubPath;
+
+        Dictionary<string, Installation> Installations => Hubs.Get(hub, new Dictionary<string, Installation>());
 
         public static NotificationHubClient CreateClientFromConnectionString(string connectionString, string notificationHubPath) => new NotificationHubClient(notificationHubPath);
 
         public Task CreateOrUpdateInstallationAsync(Installation installation)
         {
-            installations[installation.InstallationId] = installation;
+            var all = Installations;
+            all[installation.InstallationId] = installation;
+            Hubs.Set(hub, all);
             return Task.CompletedTask;
         }
 
         public Task<Installation> GetInstallationAsync(string installationId) =>
-            installations.TryGetValue(installationId, out var installation)
+            Installations.TryGetValue(installationId, out var installation)
                 ? Task.FromResult(installation)
                 : Task.FromException<Installation>(new KeyNotFoundException("Installation not found: " + installationId));
 
         public Task DeleteInstallationAsync(string installationId) => DeleteRegistrationAsync(installationId);
 
         public Task<IEnumerable<RegistrationDescription>> GetAllRegistrationsAsync(int top) =>
-            Task.FromResult<IEnumerable<RegistrationDescription>>(installations.Keys.Take(top).Select(id => new RegistrationDescription { RegistrationId = id }).ToList());
+            Task.FromResult<IEnumerable<RegistrationDescription>>(Installations.Keys.Take(top).Select(id => new RegistrationDescription { RegistrationId = id }).ToList());
 
         public Task DeleteRegistrationAsync(string registrationId)
         {
-            installations.TryRemove(registrationId, out _);
+            var all = Installations;
+            all.Remove(registrationId);
+            Hubs.Set(hub, all);
             return Task.CompletedTask;
         }
     }

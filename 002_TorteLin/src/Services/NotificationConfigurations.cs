@@ -499,6 +499,16 @@ namespace TorteLin.Services
                 FullSharedConnectionString = "Endpoint=sb://notifications.servicebus.example/;SharedAccessKeyName=DefaultFullSharedAccessSignature;SharedAccessKey=<full-access-key>",
                 NotificationHubName = "PrismaNotification_VideiraSalvador",
             },
+            new NotificationConfig{
+                // This build's school: IDEmpresa is the organisation id that login sends
+                // (LoginViewModel.idOrganizacao) and the server returns as Usuario.IdOrganizacao.
+                ClientName = "ColegioExemplo",
+                IDEmpresa ="YOUR_ORGANIZATION_ID",
+                Platform ="Android",
+                ListenConnectionString = "Endpoint=sb://notifications.servicebus.example/;SharedAccessKeyName=DefaultListenSharedAccessSignature;SharedAccessKey=<listen-access-key>",
+                FullSharedConnectionString = "Endpoint=sb://notifications.servicebus.example/;SharedAccessKeyName=DefaultFullSharedAccessSignature;SharedAccessKey=<full-access-key>",
+                NotificationHubName = "PrismaNotification",
+            },
         };
     }
 }

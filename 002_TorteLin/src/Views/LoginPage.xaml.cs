@@ -76,12 +76,19 @@ namespace TorteLin.Views
 
         private void PasswordTimer_Elapsed(object sender, ElapsedEventArgs e)
         {
-            vm.IsBusy = true;
-            SenhaEntry.Text = new string('*', SenhaEntry.Text.Length);
+            // The entry is the main thread's, and it feeds vm.senha: the typed password is put
+            // back after the mask, so login sends it rather than the asterisks.
+            Device.BeginInvokeOnMainThread(() =>
+            {
+                vm.IsBusy = true;
+                Password = vm.senha;
+                SenhaEntry.Text = new string('*', SenhaEntry.Text.Length);
+                vm.senha = Password;
+                vm.IsBusy = false;
+            });
             // Stopping here makes the mask run once for each completed entry rather than every 2
             // seconds.
             passwordTimer.Stop();
-            vm.IsBusy = false;
         }
 
         private void SenhaEntry_Completed(object sender, EventArgs e)
