@@ -275,6 +275,7 @@ public partial class Store
         var u = U(r.Token);
         var i = Periodos.SelectMany(p => Visiveis(u, p.Id, null)).Select(x => x.i).FirstOrDefault(i => i.Id == r.IdPublicacao);
         if (i == null || !i.PossuiRespostas) return "Esta publicação não aceita respostas";
+        if (string.IsNullOrWhiteSpace(r.Resposta) && (r.Arquivos?.Count ?? 0) == 0) return "Resposta vazia";
         if (i.DataHoraLimiteResposta.Year > 1 && DateTime.Now > i.DataHoraLimiteResposta) return "Prazo de resposta encerrado";
         if (i.QtdMaxRespostaPorUsuario > 0 && Respostas.Count(x => x.IdPublicacao == i.Id && x.IdUsuario == u.Id) >= i.QtdMaxRespostaPorUsuario) return "Limite de respostas atingido";
         Respostas.Add(new Resp { Id = Guid.NewGuid().ToString(), IdPublicacao = i.Id, IdUsuario = u.Id, DataHoraResposta = DateTime.Now, Resposta = r.Resposta,
@@ -329,7 +330,9 @@ public partial class Store
     object MediasGerais(ReqNotas r)
     {
         A(U(r.Token), r.IdAluno);
-        return new { LstNotasFinais = Finais(M(r.IdAluno, r.IdPeriodoLetivo)) };
+        var f = Finais(M(r.IdAluno, r.IdPeriodoLetivo));
+        // Before any subject is entered the school's API answers with a message, not the grades.
+        return f.Count == 0 ? "Nenhuma disciplina encontrada" : new { LstNotasFinais = f };
     }
 
     object NotasEtapa(ReqNotas r)
