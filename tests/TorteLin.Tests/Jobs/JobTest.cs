@@ -19,13 +19,14 @@ namespace TorteLin.Tests.Jobs
         protected global::Device.Phone Phone;
         protected readonly StringWriter Saida = new StringWriter();
         private TextWriter console;
+        private string dados;
 
         public async Task InitializeAsync()
         {
             Api = await SchoolApi.StartAsync();
             Environment.SetEnvironmentVariable("TORTELIN_API", Api.BaseAddress);
             Environment.SetEnvironmentVariable("TORTELIN_BIBLIOTECA", Api.BaseAddress.Replace("/api/", "/SSO/college"));
-            Environment.SetEnvironmentVariable("TORTELIN_DADOS", Directory.CreateTempSubdirectory("tortelin").FullName);
+            Environment.SetEnvironmentVariable("TORTELIN_DADOS", dados = Directory.CreateTempSubdirectory("tortelin").FullName);
             console = Console.Out;
             Console.SetOut(Saida);
             Phone = new global::Device.Phone(Saida);
@@ -36,6 +37,7 @@ namespace TorteLin.Tests.Jobs
         {
             Console.SetOut(console);
             await Api.DisposeAsync();
+            Directory.Delete(dados, true);
         }
 
         /// <summary>Runs the commands one by one and returns the last screen.</summary>

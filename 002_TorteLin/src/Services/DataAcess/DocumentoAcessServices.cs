@@ -34,9 +34,8 @@ namespace TorteLin.Services.DataAcess
 
                 string response = await Put(requisicao, baseUrl, true);
                 // The unavailable-contract message is checked on the raw text before parsing,
-                // because the JSON string parse below could throw on it. A null response would
-                // throw here and end in the catch, returning the empty string.
-                if(response.Contains("Contrato indisponivel no momento"))
+                // because the JSON string parse below could throw on it.
+                if(response != null && response.Contains("Contrato indisponivel no momento"))
                 {
                     return "";
                 }
@@ -78,7 +77,7 @@ namespace TorteLin.Services.DataAcess
 
                 string response = await Put(requisicao, baseUrl, true);
 
-                if (response.Contains("Contrato indisponivel no momento"))
+                if (response != null && response.Contains("Contrato indisponivel no momento"))
                 {
                     return "";
                 }
@@ -116,7 +115,7 @@ namespace TorteLin.Services.DataAcess
 
                 string response = await Put(requisicao, baseUrl, true);
 
-                if (response.Contains("Termo Aditivo indisponivel no momento"))
+                if (response != null && response.Contains("Termo Aditivo indisponivel no momento"))
                 {
                     return "";
                 }
