@@ -12,9 +12,6 @@ namespace TorteLin.Tests.Jobs
         string Tela(params string[] comandos) => Regex.Replace(Run(comandos), "\n+", "\n");
 
         // The newest file the viewer opened under that name.
-        string Arquivo(string nome) =>
-            Encoding.Latin1.GetString(File.ReadAllBytes(Regex.Matches(Saida.ToString(), @"\[viewer\] (\S+" + nome + @") \(application/pdf\)").Last().Groups[1].Value));
-
         [Fact]
         public void Each_shown_card_downloads_and_opens_its_document()
         {

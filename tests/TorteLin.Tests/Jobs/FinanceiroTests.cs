@@ -16,9 +16,6 @@ namespace TorteLin.Tests.Jobs
         // (1.300,00 plus the interest and fine served), 12/2026 open with a discount (1.235,00) until its early date, tomorrow.
         const string Linha = "34191.79001 01043.510047 91020.150008 7 13200000130000";
 
-        string Arquivo(string nome) =>
-            Encoding.Latin1.GetString(File.ReadAllBytes(Regex.Matches(Saida.ToString(), @"\[viewer\] (\S+" + nome + @") \(application/pdf\)").Last().Groups[1].Value));
-
         // The screen with its blank lines dropped.
         string Tela(params string[] comandos) => Regex.Replace(Run(comandos), "\n+", "\n");
 

@@ -53,6 +53,10 @@ namespace TorteLin.Tests.Jobs
             return tela;
         }
 
+        /// <summary>The text of the last PDF the phone's viewer opened with this name.</summary>
+        protected string Arquivo(string nome) =>
+            System.Text.Encoding.Latin1.GetString(File.ReadAllBytes(System.Linq.Enumerable.Last(System.Text.RegularExpressions.Regex.Matches(Saida.ToString(), @"\[viewer\] (\S+" + nome + @") \(application/pdf\)")).Groups[1].Value));
+
         protected string Entrar(string usuario = Responsavel, string senha = Senha) =>
             Run($"type #1 = {usuario}", $"type #2 = {senha}", "tap Entrar");
     }

@@ -19,8 +19,6 @@ namespace TorteLin.Tests.Jobs
             return ((NotasGeraisViewModel)notas.CurrentPage.BindingContext).listNotas.Single(n => n.Disciplina.Nome == disciplina);
         }
 
-        string Arquivo(string nome) =>
-            Encoding.Latin1.GetString(File.ReadAllBytes(Regex.Match(Saida.ToString(), @"\[viewer\] (\S+" + nome + ")").Groups[1].Value));
 
         [Fact]
         public void Overall_grades_show_the_stages_by_subjects_grid()
