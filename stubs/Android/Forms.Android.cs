@@ -73,7 +73,20 @@ namespace Xamarin.Forms
             public void QuitApplication() => Host.FinishAll();
             public SizeRequest GetNativeSize(VisualElement view, double widthConstraint, double heightConstraint) => new(new Size(0, 0));
             public Ticker CreateTicker() => throw new NotSupportedException("no animations on the stand-in");
-            public IIsolatedStorageFile GetUserStoreForApplication() => throw new NotSupportedException("no isolated storage on the stand-in");
+            public IIsolatedStorageFile GetUserStoreForApplication() => new IsolatedStore();
+        }
+
+        // The app's isolated storage (UriImageSource opens it for its image cache): a folder in the data folder.
+        sealed class IsolatedStore : IIsolatedStorageFile
+        {
+            readonly string root = Directory.CreateDirectory(Path.Combine(Host.DataFolder, "isolated")).FullName;
+            string P(string path) => Path.Combine(root, path);
+            public Task CreateDirectoryAsync(string path) => Task.FromResult(Directory.CreateDirectory(P(path)));
+            public Task<bool> GetDirectoryExistsAsync(string path) => Task.FromResult(Directory.Exists(P(path)));
+            public Task<bool> GetFileExistsAsync(string path) => Task.FromResult(File.Exists(P(path)));
+            public Task<DateTimeOffset> GetLastWriteTimeAsync(string path) => Task.FromResult<DateTimeOffset>(File.GetLastWriteTime(P(path)));
+            public Task<Stream> OpenFileAsync(string path, FileMode mode, FileAccess access) => OpenFileAsync(path, mode, access, FileShare.Read);
+            public Task<Stream> OpenFileAsync(string path, FileMode mode, FileAccess access, FileShare share) => Task.FromResult<Stream>(new FileStream(P(path), mode, access, share));
         }
     }
 }

@@ -123,12 +123,15 @@ namespace Device
             }
         }
 
-        // As Android's Forms platform does: the back button cancels the newest dialog, else goes to the top modal page, popping it if the page does not handle it.
+        // As Android's Forms platform does: the back button cancels the newest dialog, else dismisses an open popup, else goes to the top modal page,
+        // popping it if the page does not handle it.
         void Back()
         {
             var modal = Application.Current?.MainPage?.Navigation.ModalStack.LastOrDefault();
             if (Answer(null) is Action cancel)
                 cancel();
+            else if (Popup.Open.LastOrDefault() is Popup popup)
+                popup.Dismiss(null);
             else if (modal == null)
                 Host.Back();
             else if (!modal.SendBackButtonPressed())

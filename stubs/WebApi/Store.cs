@@ -55,7 +55,7 @@ public partial class Store
     public List<ReqDispositivoNotificacao> Dispositivos = [];
     public List<ReqEventosRenovacaoMatricula> Eventos = [];
     public List<Email> Emails = [];
-    /// <summary>Served under /files/name: seed attachments, uploads and generated documents.</summary>
+    /// <summary>Served under /files/name: seed files (base64) and attachments, uploads and generated documents.</summary>
     public Dictionary<string, byte[]> Arquivos = [];
 
     static readonly CultureInfo Br = new("pt-BR");
@@ -75,7 +75,7 @@ public partial class Store
         foreach (var p in s.Periodos.Where(p => p.LinkContratoAluno?.StartsWith("/files/") == true))
             arquivos[p.LinkContratoAluno[7..]] = SchoolApi.Pdf($"Contrato de Prestação de Serviços Educacionais - {p.NomePeriodo}",
                 [s.NomeEscola, $"Período letivo de {p.DataInicio:dd/MM/yyyy} a {p.DataFim:dd/MM/yyyy}.", "Modelo de contrato; o contrato de cada aluno é emitido em Documentos."]);
-        s.Arquivos = arquivos;
+        foreach (var a in arquivos) s.Arquivos[a.Key] = a.Value;
         return s;
     }
 

@@ -33,9 +33,11 @@ namespace TorteLin.ViewModels
         {
             var servico = new InformacoesDataAcessService();
             await servico.BuscarFeed();
-            await servico.BuscarInformacoesData(DateTime.Now.Date, new System.Collections.Generic.List<TipoInformacao> { TipoInformacao.Alerta });
-            listAlertas = new ObservableCollection<Informacao>(servico.lstTodos.Where(i => i.Tipo == TipoInformacao.Alerta));
-            listInformacao = new ObservableCollection<Informacao>(servico.lstTodos.Where(i => i.Tipo != TipoInformacao.Alerta).OrderBy(i => i.DataHoraInicio));
+            // Finance notices go with the alerts; a tap on one opens its charge.
+            var alertas = new System.Collections.Generic.List<TipoInformacao> { TipoInformacao.Alerta, TipoInformacao.Financeiro };
+            await servico.BuscarInformacoesData(DateTime.Now.Date, alertas);
+            listAlertas = new ObservableCollection<Informacao>(servico.lstTodos.Where(i => alertas.Contains(i.Tipo)));
+            listInformacao = new ObservableCollection<Informacao>(servico.lstTodos.Where(i => !alertas.Contains(i.Tipo)).OrderBy(i => i.DataHoraInicio));
             if (listInformacao.Count > 0)
                 listInformacao.Last().IsLast = true;
             Settings.listaFeed = listInformacao;
@@ -52,7 +54,9 @@ namespace TorteLin.ViewModels
         public async Task<string> DalsanoBibliotecaVirtual()
         {
             string login = Settings.AlunoSelecionado.Matricula.Trim('(', ')');
-            return await new Services.DataAcess.Customers.DalsanoDataAcessService().DalsanoBibliotecaVirtual(login, Hash.CreateMD5Hash(login));
+            // The service shows the error and rethrows it; the page opens nothing for null.
+            try { return await new Services.DataAcess.Customers.DalsanoDataAcessService().DalsanoBibliotecaVirtual(login, Hash.CreateMD5Hash(login)); }
+            catch (Exception) { return null; }
         }
 
         public async Task<string> DalsanoMinhaBiblioteca()

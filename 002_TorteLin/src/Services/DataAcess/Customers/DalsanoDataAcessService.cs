@@ -82,7 +82,7 @@ namespace TorteLin.Services.DataAcess.Customers
             }
             catch (Exception e)
             {
-                trataErros.Tratar(e.Message, e.HResult, "DalsanoMinhaBiblioteca");
+                trataErros.Tratar(e.Message, e.HResult, "DalsanoBibliotecaVirtual");
                 throw;
             }
         }
@@ -116,7 +116,7 @@ namespace TorteLin.Services.DataAcess.Customers
             }
             catch (Exception e)
             {
-                await trataErros.Tratar(e.Message, e.HResult, "imprimeContrato");
+                await trataErros.Tratar(e.Message, e.HResult, "minhaBibliotecaAutenticaAluno");
                 return retorno;
             }
         }

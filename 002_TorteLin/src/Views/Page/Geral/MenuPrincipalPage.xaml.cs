@@ -238,7 +238,10 @@ namespace TorteLin.Views.Page.Geral
                 {
                     await vm.selecionarAluno(alunoSelecionado);
                     await vm.AtualizarDados();
-                    await Settings.IconesTela();
+                    // The flags are fetched for the new student (IconesTela alone answers from the
+                    // cache) and handed to the tiles.
+                    await Settings.RecoveryValueTelasDisponiveis();
+                    await vm.AtualizaIcones();
                 }
             }
             ItensMenu.IsEnabled = true;
@@ -296,7 +299,8 @@ namespace TorteLin.Views.Page.Geral
                 // Id.
                 var result = listFinanceiro.Where(s => s.Id == item.LinkExterno).FirstOrDefault();
 
-                await Navigation.PushAsync(new FinanceiroDetalhePage(result));
+                // With no matching charge the notice itself is shown.
+                await Navigation.PushAsync(result != null ? new FinanceiroDetalhePage(result) : (Xamarin.Forms.Page)new InformacaoPage(item));
             }
             else
             {
@@ -413,7 +417,7 @@ namespace TorteLin.Views.Page.Geral
         {
             vm.IsBusy = true;
 
-            var tiposInformacao = new List<TipoInformacao> { TipoInformacao.Comunicado, TipoInformacao.Comunicado };
+            var tiposInformacao = new List<TipoInformacao> { TipoInformacao.Aviso, TipoInformacao.Comunicado };
 
             // Notices and alerts are limited to the current local day, so the start and the end
             // are the same date.
