@@ -9,7 +9,6 @@ namespace TorteLin.Tests.Jobs
 {
     public class DocumentosTests : JobTest
     {
-        string Tela(params string[] comandos) => Regex.Replace(Run(comandos), "\n+", "\n");
 
         // The newest file the viewer opened under that name.
         [Fact]

@@ -16,9 +16,6 @@ namespace TorteLin.Tests.Jobs
         // (1.300,00 plus the interest and fine served), 12/2026 open with a discount (1.235,00) until its early date, tomorrow.
         const string Linha = "34191.79001 01043.510047 91020.150008 7 13200000130000";
 
-        // The screen with its blank lines dropped.
-        string Tela(params string[] comandos) => Regex.Replace(Run(comandos), "\n+", "\n");
-
         Financeiro Seed(string id) => Api.Store.Financeiro.Single(f => f.Id == id);
 
         Financeiro Parcela(string descricao)

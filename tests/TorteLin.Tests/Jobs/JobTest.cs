@@ -53,6 +53,9 @@ namespace TorteLin.Tests.Jobs
             return tela;
         }
 
+        /// <summary>The screen after the commands, with its blank lines dropped.</summary>
+        protected string Tela(params string[] comandos) => System.Text.RegularExpressions.Regex.Replace(Run(comandos), "\n+", "\n");
+
         /// <summary>The text of the last PDF the phone's viewer opened with this name.</summary>
         protected string Arquivo(string nome) =>
             System.Text.Encoding.Latin1.GetString(File.ReadAllBytes(System.Linq.Enumerable.Last(System.Text.RegularExpressions.Regex.Matches(Saida.ToString(), @"\[viewer\] (\S+" + nome + @") \(application/pdf\)")).Groups[1].Value));
