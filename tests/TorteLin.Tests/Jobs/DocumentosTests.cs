@@ -9,8 +9,6 @@ namespace TorteLin.Tests.Jobs
 {
     public class DocumentosTests : JobTest
     {
-
-        // The newest file the viewer opened under that name.
         [Fact]
         public void Each_shown_card_downloads_and_opens_its_document()
         {
