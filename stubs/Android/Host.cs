@@ -1,6 +1,8 @@
-// Stand-in for the Android OS that runs the head: activity stack, main looper, notification shade, package data from the head's AndroidManifest.xml.
+// Stand-in for the Android OS that runs the head: activity stack, main looper, notification shade, package data from the head's AndroidManifest.xml,
+// and the phone's locale, Portuguese (Brazil), given to the app as its culture before it starts, as Android does.
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -45,6 +47,8 @@ namespace Android.StandIn
             stack.Clear();
             notifications.Clear();
             Channels.Clear();
+            var locale = CultureInfo.GetCultureInfo("pt-BR");
+            CultureInfo.DefaultThreadCurrentCulture = CultureInfo.DefaultThreadCurrentUICulture = CultureInfo.CurrentCulture = CultureInfo.CurrentUICulture = locale;
             SynchronizationContext.SetSynchronizationContext(Looper = new MainLooper());
             var root = XDocument.Load(manifestPath ?? System.IO.Path.Combine(HeadFolder, "AndroidManifest.xml")).Root;
             Package = (string)root.Attribute("package");

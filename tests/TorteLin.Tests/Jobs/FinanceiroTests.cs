@@ -32,7 +32,7 @@ namespace TorteLin.Tests.Jobs
             var tela = Tela("tap Financeiro");
             var atrasado = Parcela("Mensalidade 11/2026");
             Assert.Matches(@"2025\s+Mensalidade 12/2025\nPago!(.|\n)*2026\s+Mensalidade 09/2026\nPago!", tela);
-            Assert.Contains($"Mensalidade 10/2026\nPago!\n{1326m:C2}", tela);
+            Assert.Contains($"Mensalidade 10/2026\nPago!\nR$ 1.326,00", tela);
             Assert.Contains($"Mensalidade 11/2026\nAtrasado!\n{1300m + atrasado.Juros + atrasado.Multa:C2}\n{atrasado.DataVencimento:dd/MM/yyyy}", tela);
             Assert.Contains($"Mensalidade 12/2026\n{1235m:C2}\n{Seed("fin-ana-2026-12").DataAntecipado:dd/MM/yyyy}", tela);
             Assert.True(atrasado.Juros > 0 && atrasado.Multa > 0);
@@ -103,7 +103,7 @@ namespace TorteLin.Tests.Jobs
             Assert.Contains($"Desconto:\n{65m:C2}\nValor Antecipado:\n{1235m:C2}\n34191.79001 01043.510047 91020.150008 9 13300000130000\nCopiar Linha Digitável", tela);
             Assert.DoesNotContain("Data Pagamento:", tela.Substring(tela.IndexOf("Mensalidade 12/2026")));
             tela = Tela("tap Mensalidade 11/2026");
-            Assert.Matches($@"Juros:\n\S+\nMulta:\n\S+\nValor:\n{Regex.Escape($"{1300m:C2}")}\n{Linha}\nCopiar Linha Digitável\nEmitir Boleto", tela);
+            Assert.Matches($@"Juros:\n.+\nMulta:\n.+\nValor:\n{Regex.Escape($"{1300m:C2}")}\n{Linha}\nCopiar Linha Digitável\nEmitir Boleto", tela);
         }
 
         [Fact]
