@@ -24,10 +24,9 @@ public static class Validacoes
         if (maximoCaracteres > 0)
             if (textoFiltrado.Length > maximoCaracteres)
                 textoFiltrado = textoFiltrado.Substring(0, maximoCaracteres);
-        // Regex.Match is not anchored, so this passes whenever any single Latin-block or
-        // punctuation character appears somewhere in the text; only an empty or all-whitespace
-        // string fails.
-        string padrao = @"([\p{P}]|[\p{IsBasicLatin}\p{IsLatin-1Supplement}\p{IsLatinExtended-A}\p{IsLatinExtended-B}-[\p{C}\p{Zs}]])(([\p{P}\p{Zs}]|[\p{IsBasicLatin}\p{IsLatin-1Supplement}\p{IsLatinExtended-A}\p{IsLatinExtended-B}-[\p{C}\p{Zs}]])*([\p{P}]|[\p{IsBasicLatin}\p{IsLatin-1Supplement}\p{IsLatinExtended-A}\p{IsLatinExtended-B}-[\p{C}\p{Zs}]]))?";
+        // The pattern is anchored, so every character of the text must be a Latin-block letter,
+        // punctuation or an inner space; an empty or all-whitespace string fails.
+        string padrao = @"^([\p{P}]|[\p{IsBasicLatin}\p{IsLatin-1Supplement}\p{IsLatinExtended-A}\p{IsLatinExtended-B}-[\p{C}\p{Zs}]])(([\p{P}\p{Zs}]|[\p{IsBasicLatin}\p{IsLatin-1Supplement}\p{IsLatinExtended-A}\p{IsLatinExtended-B}-[\p{C}\p{Zs}]])*([\p{P}]|[\p{IsBasicLatin}\p{IsLatin-1Supplement}\p{IsLatinExtended-A}\p{IsLatinExtended-B}-[\p{C}\p{Zs}]]))?$";
 
         if (Regex.Match(textoFiltrado, padrao).Success)
             return textoFiltrado;
@@ -61,9 +60,9 @@ public static class Validacoes
     {
         string textoFiltrado = texto.Trim();
 
-        // This pattern also matches inside a "VDip..." or "RDip..." identifier, because "Dip" plus
-        // 44 digits is a substring of both.
-        string padrao = @"Dip[0-9]{44}";
+        // Anchored, so a "VDip...", "RDip..." or "ReqDip..." identifier, which holds "Dip" plus
+        // 44 digits, does not pass.
+        string padrao = @"^Dip[0-9]{44}$";
 
         if (Regex.Match(textoFiltrado, padrao).Success)
             return textoFiltrado;
@@ -264,7 +263,7 @@ public static class Validacoes
     public static string ValidaCPF(this string texto)
     {
         // PadLeft runs after stripping separators, so a short number such as "1234567890" becomes
-        // "01234567890"; input longer than 11 digits is not cut.
+        // "01234567890"; input longer than 11 digits is not cut and fails below.
         string cpfFiltrado = texto
             .Replace(" ", "")
             .Replace(".", "")
@@ -272,9 +271,9 @@ public static class Validacoes
             .Trim()
             .PadLeft(11, '0');
 
-        // Unanchored, so letters next to 11 digits still pass and are kept in the returned value;
-        // check digits are not computed.
-        string padrao = @"[0-9]{11}";
+        // Exactly 11 digits, not all zeros (an empty input pads to zeros); check digits are not
+        // computed.
+        string padrao = @"^(?!0{11}$)[0-9]{11}$";
 
         if (Regex.Match(cpfFiltrado, padrao).Success)
             return cpfFiltrado;
@@ -298,7 +297,8 @@ public static class Validacoes
              .Trim()
              .PadLeft(14, '0');
 
-        string padrao = @"[0-9]{14}";
+        // Exactly 14 digits, not all zeros (an empty input pads to zeros).
+        string padrao = @"^(?!0{14}$)[0-9]{14}$";
 
         if (Regex.Match(cnpjFiltrado, padrao).Success)
             return cnpjFiltrado;
@@ -401,9 +401,9 @@ public static class Validacoes
     /// </summary>
     public static string ValidaHora(this DateTime dataHora)
     {
-        // Formatting a DateTime with "HH:mm:ss" always yields a string this pattern accepts, so
-        // the throw below is never reached.
-        string textoFiltrado = dataHora.ToString("HH:mm:ss");
+        // Formatted with the invariant culture, so the separator is always a colon and the throw
+        // below is never reached.
+        string textoFiltrado = dataHora.ToString("HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture);
 
         string padrao = @"(([0-1][0-9])|([2][0-3])):([0-5][0-9]):([0-5][0-9])";
 

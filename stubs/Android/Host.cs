@@ -46,6 +46,7 @@ namespace Android.StandIn
             resources = null;
             stack.Clear();
             notifications.Clear();
+            PendingIntent.Live.Clear();
             Channels.Clear();
             var locale = CultureInfo.GetCultureInfo("pt-BR");
             CultureInfo.DefaultThreadCurrentCulture = CultureInfo.DefaultThreadCurrentUICulture = CultureInfo.CurrentCulture = CultureInfo.CurrentUICulture = locale;

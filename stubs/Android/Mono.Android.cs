@@ -119,16 +119,24 @@ namespace Android.App
 
     public sealed class PendingIntent
     {
+        // As Android does: an intent for the same activity and request code gets the pending intent already made, with its
+        // first extras, until a one-shot send cancels it.
+        internal static readonly Dictionary<(System.Type, string, int), PendingIntent> Live = new();
+        (System.Type, string, int) key;
         Content.Intent intent;
         bool oneShot, sent;
 
-        public static PendingIntent GetActivity(Content.Context context, int requestCode, Content.Intent intent, PendingIntentFlags flags) =>
-            new() { intent = intent, oneShot = flags.HasFlag(PendingIntentFlags.OneShot) };
+        public static PendingIntent GetActivity(Content.Context context, int requestCode, Content.Intent intent, PendingIntentFlags flags)
+        {
+            var key = (intent.Component, intent.Action, requestCode);
+            return Live.TryGetValue(key, out var live) ? live : Live[key] = new() { key = key, intent = intent, oneShot = flags.HasFlag(PendingIntentFlags.OneShot) };
+        }
 
         public void Send()
         {
             if (oneShot && sent) return;
             sent = true;
+            if (oneShot) Live.Remove(key);
             Host.Start(intent);
         }
     }

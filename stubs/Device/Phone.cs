@@ -79,7 +79,8 @@ namespace Device
                 case "type":
                     act = Find<InputView>(target, v => v is Entry e ? e.Placeholder : (v as Editor)?.Placeholder) is InputView iv ? () =>
                     {
-                        Set(iv, InputView.TextProperty, value);
+                        // As Android's length filter does, typing stops at the entry's MaxLength.
+                        Set(iv, InputView.TextProperty, value.Length > iv.MaxLength ? value.Substring(0, iv.MaxLength) : value);
                         if (iv is Entry en) en.SendCompleted(); else ((Editor)iv).SendCompleted();
                     } : (Action)null;
                     break;

@@ -21,6 +21,9 @@ namespace Microsoft.Azure.NotificationHubs
 
         public Task CreateOrUpdateInstallationAsync(Installation installation)
         {
+            // As the service does, an installation needs the device's push channel.
+            if (string.IsNullOrEmpty(installation.PushChannel))
+                return Task.FromException(new System.ArgumentException("PushChannel is required."));
             var all = Installations;
             all[installation.InstallationId] = installation;
             Hubs.Set(hub, all);

@@ -10,8 +10,6 @@ namespace WebApi;
 
 public partial class Store
 {
-    const string SemContrato = "Contrato indisponivel no momento. Termo Aditivo indisponivel no momento.";
-
     public Dictionary<string, Func<Call, object>> Rotas() => new(StringComparer.OrdinalIgnoreCase)
     {
         ["PUT login"] = c => Login(c.Req<ReqLogin>()),
@@ -458,7 +456,11 @@ public partial class Store
         var u = U(r.Token);
         var a = A(u, r.IdAluno);
         var m = Matriculas.FirstOrDefault(x => x.Id == r.IdMatricula && x.IdAluno == a.Id) ?? M(a.Id, r.IdPeriodo);
-        return m == null || string.IsNullOrEmpty(Per(m.IdPeriodoLetivo).LinkContratoAluno) ? SemContrato : DocContrato(m, null);
+        // Model 5 is the additive term; the other models are the contract.
+        var termo = r.Modelo == 5;
+        return m == null || string.IsNullOrEmpty(Per(m.IdPeriodoLetivo).LinkContratoAluno) ? (termo ? "Termo Aditivo" : "Contrato") + " indisponivel no momento"
+            : termo ? Guarda($"termo-aditivo-{m.Id}.pdf", "Termo Aditivo ao Contrato de Prestação de Serviços Educacionais", [$"Contratada: {NomeEscola}", Cabecalho(a, m),
+                "Termo aditivo: autoriza o uso da imagem do(a) aluno(a) em atividades pedagógicas da escola."]) : DocContrato(m, null);
     }
 
     object ContratoModulo(ReqImprimeContratoPosEad r)
@@ -474,11 +476,10 @@ public partial class Store
         var parcelas = Financeiro.Where(f => f.IdAluno == a.Id && f.IdPeriodoLetivo == p.Id).ToList();
         var resp = Usuarios.Where(x => x.Alunos.Contains(a.Id)).Select(x => $"{x.Nome} (CPF {x.CPF})").DefaultIfEmpty(a.Nome);
         return Guarda($"contrato-{m.Id}{(modulo == null ? "" : $"-modulo{modulo}")}.pdf",
-            $"Contrato de Prestação de Serviços Educacionais{(modulo == null ? " e Termo Aditivo" : $" - Módulo {modulo}")}", [
+            $"Contrato de Prestação de Serviços Educacionais{(modulo == null ? "" : $" - Módulo {modulo}")}", [
             $"Contratada: {NomeEscola}", $"Contratante(s): {string.Join(", ", resp)}", Cabecalho(a, m),
             $"Vigência: {p.DataInicio:dd/MM/yyyy} a {p.DataFim:dd/MM/yyyy}",
-            $"Valor: {parcelas.Count} parcela(s), total de {Rs(parcelas.Sum(f => f.Valor))}.", "",
-            "Termo aditivo: autoriza o uso da imagem do(a) aluno(a) em atividades pedagógicas da escola."]);
+            $"Valor: {parcelas.Count} parcela(s), total de {Rs(parcelas.Sum(f => f.Valor))}."]);
     }
 
     object Extrato(ReqDadosPessoais r)

@@ -25,11 +25,10 @@ namespace TorteLin.Helpers
         private NotificationConfig HubConfig;
 
         /// <summary>
-        /// Because this is async void, callers cannot await it, and exceptions only reach the
-        /// console. Each call creates a new random installation id instead of reusing the stored
-        /// one.
+        /// Returns whether the installation was registered; errors reach only the console. Each
+        /// call creates a new random installation id instead of reusing the stored one.
         /// </summary>
-        public async void SendRegistrationToServer()
+        public async Task<bool> SendRegistrationToServer()
         {
             try
             {
@@ -52,20 +51,21 @@ namespace TorteLin.Helpers
                     Tags = new[] { installationId }
                 };
 
-                // These settings are saved before the hub call. If that call fails, the stored id
-                // names no installation, and GetInstallationAsync returns null for it.
+                // These settings are saved only after the hub call succeeds, so a failed call
+                // leaves the stored id of the earlier installation.
+                await hub.CreateOrUpdateInstallationAsync(installation);
                 Settings.TokenNotificacao = installation.InstallationId;
                 Settings.DispositivoNotificacao = Device.RuntimePlatform.ToUpper();
                 Settings.DataTokenNotificacao = DateTime.Now.Date;
-                await hub.CreateOrUpdateInstallationAsync(installation);
 
                 await serviceLogin.AtualizarTokenDispositivo(false);
 
-                await GetInstallationAsync();
+                return await GetInstallationAsync() != null;
             }
             catch (Exception ex)
             {
                 Console.WriteLine("Erro ao registrar: " + ex.Message);
+                return false;
             }
         }
 
@@ -174,7 +174,8 @@ namespace TorteLin.Helpers
         }
         /// <summary>
         /// Registers at most once per install: the "DeviceTokenCount" preference goes from missing
-        /// or "0" to "1". A non-numeric stored value makes int.Parse throw.
+        /// or "0" to "1" once an installation exists. A non-numeric stored value makes int.Parse
+        /// throw.
         /// </summary>
         public async void RestoreLogOut()
         {
@@ -186,12 +187,10 @@ namespace TorteLin.Helpers
 
             if (int.Parse(tokenCount) == 0)
             {
-                if (await GetInstallationAsync() == null)
-                    SendRegistrationToServer();
-
-                // SendRegistrationToServer is not awaited, so the flag is set even when
-                // registration later fails.
-                Preferences.Set("DeviceTokenCount", "1");
+                // The flag is set only when an installation exists or the registration succeeds,
+                // so a failed one is retried on the next call.
+                if (await GetInstallationAsync() != null || await SendRegistrationToServer())
+                    Preferences.Set("DeviceTokenCount", "1");
             }
         }
     }

@@ -107,10 +107,10 @@ namespace TorteLin.Services
                         adicionar = true;
                     }
                     break;
-                // Respondida uses the LeituraConfirmada threshold, so an item already at
-                // LeituraConfirmada or beyond is not sent.
+                // An item already at LeituraConfirmada is still sent as Respondida; one already
+                // answered is not.
                 case TipoStatusNotificacao.Respondida:
-                    if (statusAtual == null || statusAtual.Status < TipoStatusNotificacao.LeituraConfirmada)
+                    if (statusAtual == null || statusAtual.Status < TipoStatusNotificacao.Respondida)
                     {
                         adicionar = true;
                     }

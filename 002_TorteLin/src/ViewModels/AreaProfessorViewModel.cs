@@ -70,7 +70,7 @@ namespace TorteLin.ViewModels
                         {
                             prof.Disciplinas = DisciplinasProfessor.Nome;
                         }
-                        else if(!(prof.Disciplinas.Contains(DisciplinasProfessor.Nome)))
+                        else if(!(prof.Disciplinas.Split(new[] { ", " }, StringSplitOptions.None).Contains(DisciplinasProfessor.Nome)))
                         {
                             // Example: "Math" then "Physics" gives "Math, Physics".
                             prof.Disciplinas += ", "+ DisciplinasProfessor.Nome;

@@ -193,16 +193,16 @@ namespace TorteLin.ViewModels
                     }
                 }
 
-                if (!alunoIsPresent)
+                // With an empty list the blank Aluno stays the selection.
+                if (!alunoIsPresent && listaAlunos.Count > 0)
                 {
-                    // Throws when the list is empty.
                     alunoSelecionado = listaAlunos[0];
                 }
             }
 
             // Wraps the enrolment number in parentheses for display; the wrapped value is what
-            // gets stored in Settings.
-            alunoSelecionado.Matricula = "(" + alunoSelecionado.Matricula + ")";
+            // gets stored in Settings. A number already wrapped is not wrapped again.
+            alunoSelecionado.Matricula = "(" + alunoSelecionado.Matricula?.Trim('(', ')') + ")";
 
             Settings.AlunoSelecionado = alunoSelecionado;
         }
@@ -211,9 +211,9 @@ namespace TorteLin.ViewModels
         {
             alunoSelecionado = aluno;
 
-            // The passed object is modified in place, so selecting the same instance twice gives
-            // double parentheses.
-            alunoSelecionado.Matricula = "(" + alunoSelecionado.Matricula + ")";
+            // The passed object is modified in place; its parentheses are stripped first, so
+            // selecting the same instance twice keeps a single pair.
+            alunoSelecionado.Matricula = "(" + alunoSelecionado.Matricula?.Trim('(', ')') + ")";
 
             Settings.AlunoSelecionado = alunoSelecionado;
         }

@@ -53,12 +53,14 @@ namespace TorteLin.ViewModels
                 listEnquetes.Add(tmpEnquete);
             }
             //verifica se existe aguma enquete para exibir ou naõ
+            // Set on every reload, so a reload that returns none clears it again.
             if (listEnquetes.Count > 0)
             {
-                // existeEnquete is only ever set to true here and never reset, so once surveys
-                // have been seen the flag stays true for the life of this instance even if a later
-                // reload returns none.
                 existeEnquete = true;
+            }
+            else
+            {
+                existeEnquete = false;
             }
             //Notifica alteração
             NotifyPropertyChanged("existeEnquete");
@@ -96,12 +98,12 @@ namespace TorteLin.ViewModels
                 // is made.
                 tmpGrupo.perguntas = tmp.perguntas;
                 tmpGrupo.PorDisciplinaProfessor = tmp.PorDisciplinaProfessor;
-                // Only existeGrupo is notified, and it is always false at this point; listGrupos
-                // is replaced without a notification of its own.
                 listGrupos.Add(tmpGrupo);
             }
+            existeGrupo = listGrupos.Count > 0;
             //Notifica alteração
             NotifyPropertyChanged("existeGrupo");
+            NotifyPropertyChanged("listGrupos");
         }
         /// <summary>
         /// Metodo responsavel por chamar o serviço que envia as alterações das respostas da pergiunta escolhida

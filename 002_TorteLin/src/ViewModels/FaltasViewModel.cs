@@ -54,7 +54,7 @@ namespace TorteLin.ViewModels
             {
 				//caso venha populada
 				//percorre cada item adcionando na lista.
-				listFaltas = new ObservableCollection<Ocorrencia>(consulta.Where(f => f.Titulo == "Faltas").Distinct().ToList());
+				listFaltas = new ObservableCollection<Ocorrencia>(consulta.Where(f => f.NomeTipo == "Faltas").Distinct().ToList());
                 foreach (var falta in listFaltas)
                 {
                     // Writes the formatted date onto the service objects themselves, in the

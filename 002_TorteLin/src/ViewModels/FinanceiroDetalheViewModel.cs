@@ -100,7 +100,7 @@ namespace TorteLin.ViewModels
 
         /// <summary>
         /// async void, because it is bound to a Command: exceptions are not observed by the caller,
-        /// and a null URL from the service throws at Replace.
+        /// so a null URL from the service is passed on as null rather than throwing at Replace.
         /// </summary>
         public async void NavegarBoletoAsync()
         {
@@ -108,9 +108,9 @@ namespace TorteLin.ViewModels
             BoletoAcessServices boletoservice = new BoletoAcessServices();
             string urlboleto = await boletoservice.BuscarInformacoes(IdBoleto);
             // Strips double quotes from the returned URL, as the contract downloads do.
-            urlboleto = urlboleto.Replace("\u0022", "");
-            // Not awaited, so IsBusy goes false before the download has finished.
-            DownloadArquivos.efetuarDownload(urlboleto, "Boleto.pdf");
+            urlboleto = urlboleto?.Replace("\u0022", "");
+            // Awaited, so IsBusy goes false once the download has finished.
+            await DownloadArquivos.efetuarDownload(urlboleto, "Boleto.pdf");
             IsBusy = false;
         }
     }

@@ -154,10 +154,10 @@ namespace TorteLin.ViewModels
 
             var ArquivoLink = await BoletoApi.BuscarInformacoes(FinanceDetail.IdBoleto);
             // The returned link has its double quotes stripped before being used as the download
-            // address.
-            string linkBoleto = ArquivoLink.ToString().Replace("\"", "");
+            // address; a null link stays null.
+            string linkBoleto = ArquivoLink?.ToString().Replace("\"", "");
 
-            DownloadArquivos.efetuarDownload(linkBoleto, "Boleto.pdf");
+            await DownloadArquivos.efetuarDownload(linkBoleto, "Boleto.pdf");
 
             IsBusy = false;
         }

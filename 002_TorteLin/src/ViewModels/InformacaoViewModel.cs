@@ -102,8 +102,8 @@ namespace TorteLin.ViewModels
                 linkExternoVisible = true;
 
                 // Several links arrive in one string separated by ';'. Example: "a;b" gives two
-                // entries; a trailing ';' adds an empty entry.
-                string[] arrLink = info.LinkExterno.Split(';');
+                // entries; empty entries, as from a trailing ';', are dropped.
+                string[] arrLink = info.LinkExterno.Split(new[] { ';' }, StringSplitOptions.RemoveEmptyEntries);
                 listLink = new List<Link>();
                 foreach (var link in arrLink)
                 {

@@ -77,9 +77,8 @@ namespace TorteLin.ViewModels
                 listaIsVisible = true;
                 foreach (var info in listInformacao)
                 {
-                    // Here DataVisivel is true only when the formatted date is empty, which is the
-                    // opposite of the date-range overload below.
-                    info.DataVisivel = (info.DataHoraFormatada == "");
+                    // True when a formatted date exists, as in the date-range overload below.
+                    info.DataVisivel = (info.DataHoraFormatada != "");
                     info.EhAluno = Settings.Usuario.Id == Settings.AlunoSelecionado.Id;
                 }
             }
@@ -168,7 +167,7 @@ namespace TorteLin.ViewModels
                 listaIsVisible = true;
                 foreach (var info in listInformacao)
                 {
-                    info.DataVisivel = (info.DataHoraFormatada == "");
+                    info.DataVisivel = (info.DataHoraFormatada != "");
                     info.EhAluno = Settings.Usuario.Id == Settings.AlunoSelecionado.Id;
                 }
             }

@@ -37,11 +37,11 @@ namespace TorteLin.ViewModels
 
         #region VARIAVEIS
         /// <summary>
-        /// New password needs at least one uppercase letter, one digit and one listed symbol, with
-        /// a run of 6 to 30 allowed characters; the pattern has no anchors, so a matching run
-        /// anywhere in a longer string also passes.
+        /// New password needs at least one uppercase letter, one digit and one listed symbol, and
+        /// 6 to 30 characters, all of them allowed; the required and allowed symbols are the same
+        /// set.
         /// </summary>
-        public Regex RegexPassword { get; set; } = new Regex(@"(?=.*[A-Z])(?=.*\d)(?=.*[¡!@#$%*¿?\-_.\(\)])[A-Za-z\d¡!@#$%*¿?\-\(\)&]{6,30}");
+        public Regex RegexPassword { get; set; } = new Regex(@"^(?=.*[A-Z])(?=.*\d)(?=.*[¡!@#$%*¿?\-_.\(\)&])[A-Za-z\d¡!@#$%*¿?\-_.\(\)&]{6,30}$");
         private string idOrganizacao = "YOUR_ORGANIZATION_ID";
         private LoginDataAcessService serviceLogin = new LoginDataAcessService();
         private readonly MensagemService msg = new MensagemService();
@@ -129,14 +129,16 @@ namespace TorteLin.ViewModels
                 // line throws.
                 Settings.IdPeriodoPadraoRenovacao = resultado.Usuario.PeriodoLetivoPadrao.Id;
 
-                messagingService.SendRegistrationToServer();
+                // Not awaited: the registration goes on while the students load.
+                _ = messagingService.SendRegistrationToServer();
                 //Após Logar buscar a lista de alunos do usuario logado e guardar na Lista do Setting e buscar informações do aluno selecionado
                 var service = new AlunosDataAcessService();
                 var results = await service.BuscarAlunos(true);
-                // With no linked students the login is kept and the screen stays on the login page
-                // with no message, while logado stays false.
+                // With no linked students the screen stays on the login page with a message, and
+                // logado stays false.
                 if (results.Count > 0)
                 {
+                    logado = true;
                     // The first student returned becomes the selected one; the later view models
                     // read its Id.
                     Settings.AlunoSelecionado = results[0];
@@ -144,6 +146,10 @@ namespace TorteLin.ViewModels
                     App.Current.MainPage = page;
                     App.Instance.MainPage = page;
                     await App.Instance.ClearNavigationAndGoToPage(null);
+                }
+                else
+                {
+                    msg.MostrarMensagem("Login", "Nenhum aluno vinculado a este usuário.");
                 }
             }
             else

@@ -416,10 +416,10 @@ namespace TorteLin.ViewModels
                         }
                         #endregion
 
-                        // && binds tighter than ||, so this reads as (Ordem != 1 && org != first
-                        // id) || org != second id. That makes the whole condition true for every
-                        // organisation except the second id.
-                        if (Settings.AlunoSelecionado.Curso.Ordem != 1 && Settings.Usuario.IdOrganizacao !="73ffc544-a531-4393-8ba4-8705bbb2df91" || Settings.Usuario.IdOrganizacao !="1173d5c1-3de6-4ec8-ada6-d3072b767d93")
+                        // && binds tighter than ||, so this reads as Ordem != 1 || (org != first id
+                        // && org != second id): only course order 1 at those two organisations
+                        // skips the colouring.
+                        if (Settings.AlunoSelecionado.Curso.Ordem != 1 || Settings.Usuario.IdOrganizacao !="73ffc544-a531-4393-8ba4-8705bbb2df91" && Settings.Usuario.IdOrganizacao !="1173d5c1-3de6-4ec8-ada6-d3072b767d93")
                         {
 
                             #region formatacao cor notas vermelho
@@ -457,10 +457,9 @@ namespace TorteLin.ViewModels
                             {
                                 item.corMediaE4 = "Black";
                             }
-                            // The annual and final averages are gated on MediaAprovacao being
-                            // present rather than on their own value, so a blank average (0) with
-                            // a set mark shows red.
-                            if (mediaAnual < mediaResultado && item.MediaAprovacao != "---")
+                            // The annual and final averages, like the term ones, stay black when
+                            // blank.
+                            if (mediaAnual < mediaResultado && item.Media != "---")
                             {
                                 item.corMedia = "Red";
                             }
@@ -468,7 +467,7 @@ namespace TorteLin.ViewModels
                             {
                                 item.corMedia = "Black";
                             }
-                            if (mediaFinal < mediaResultado && item.MediaAprovacao != "---")
+                            if (mediaFinal < mediaResultado && item.MediaFinal != "---")
                             {
                                 item.corMediaFinal = "Red";
                             }

@@ -13,6 +13,7 @@ namespace TorteLin.Views
     public partial class AreaProfessorDetalhePage : ContentPage
     {
         List<Informacao> List;
+        string Titulo;
 
         ListaInformacaoViewModel vm;
 
@@ -26,9 +27,10 @@ namespace TorteLin.Views
             // IsBusy, which the activity indicator binds to for both running and visibility.
             BindingContext = vm = new ListaInformacaoViewModel();
 
-            // The list is only stored here; the view model receives it in OnAppearing, so it is
-            // passed again each time the page reappears.
+            // The list and the heading are only stored here; the view model receives them in
+            // OnAppearing, so they are passed again each time the page reappears.
             List = lstInformacoes;
+            Titulo = titulo;
         }
 
         protected override async void OnAppearing()
@@ -37,7 +39,7 @@ namespace TorteLin.Views
 
             vm.IsBusy = true;
 
-            await vm.InformacaoAreaProfessorDetalhe(List, Title);
+            await vm.InformacaoAreaProfessorDetalhe(List, Titulo);
 
             vm.IsBusy = false;
         }

@@ -106,7 +106,8 @@ namespace TorteLin.Views
             // Only one of the three lookups runs per appearance, chosen by the mode string set in
             // the constructor; an unknown mode loads nothing and the list keeps its previous
             // contents.
-            vm.listInformacao.OrderByDescending(d => d.DataHoraInicio).ToList();
+            vm.listInformacao = new ObservableCollection<Informacao>(vm.listInformacao.OrderByDescending(d => d.DataHoraInicio).ToList());
+            vm.notificaPagina();
             vm.IsBusy = false;
         }
 

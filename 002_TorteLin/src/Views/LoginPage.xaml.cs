@@ -48,9 +48,9 @@ namespace TorteLin.Views
                     // This applies only to Android tablets. Phones and iOS keep the layout from
                     // the XAML.
                     Login.IsVisible = false;
-                    // The logo takes 40% of the display height: a 2560-pixel-tall screen gives
-                    // 1024.
-                    Logo.HeightRequest = DeviceDisplay.MainDisplayInfo.Height * 0.4;
+                    // The logo takes 40% of the display height in device-independent units: a
+                    // 2560-pixel-tall screen at density 2 gives 512.
+                    Logo.HeightRequest = DeviceDisplay.MainDisplayInfo.Height / DeviceDisplay.MainDisplayInfo.Density * 0.4;
                 }
             }
             vm.IsBusy = false;
@@ -82,7 +82,7 @@ namespace TorteLin.Views
             {
                 vm.IsBusy = true;
                 Password = vm.senha;
-                SenhaEntry.Text = new string('*', SenhaEntry.Text.Length);
+                SenhaEntry.Text = new string('*', SenhaEntry.Text?.Length ?? 0);
                 vm.senha = Password;
                 vm.IsBusy = false;
             });

@@ -39,6 +39,7 @@ namespace TorteLin.Views
             if (!CrossMedia.Current.IsTakePhotoSupported || !CrossMedia.Current.IsCameraAvailable)
             {
                 await DisplayAlert("Ops", "Nenhuma câmera detectada.", "OK");
+                vm.IsBusy = false;
                 return;
             }
             var _MediaFile = await CrossMedia.Current.TakePhotoAsync(new StoreCameraMediaOptions
@@ -51,6 +52,7 @@ namespace TorteLin.Views
             // A null file means the user cancelled the camera, so nothing is added.
             if (_MediaFile == null)
             {
+                vm.IsBusy = false;
                 return;
             }
 
@@ -72,11 +74,13 @@ namespace TorteLin.Views
             if (!CrossMedia.Current.IsPickPhotoSupported)
             {
                 await DisplayAlert("Ops", "Galeria de fotos não suportada.", "OK");
+                vm.IsBusy = false;
                 return;
             }
             var _MediaFile = await CrossMedia.Current.PickPhotoAsync(opt);
             if (_MediaFile == null)
             {
+                vm.IsBusy = false;
                 return;
             }
 

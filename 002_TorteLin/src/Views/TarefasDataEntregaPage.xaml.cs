@@ -129,9 +129,10 @@ namespace TorteLin.Views
                 await ChangeDate(DataEntregaInit, DataEntregaFinal);
             }
 
-            // Overrides every MaximumDate set above, so the start picker is always capped at a
-            // week past today.
-            STKDateInit.MaximumDate = DateTime.Now.Date.AddDays(7);
+            // Overrides every MaximumDate set above, so the start picker is capped at a week past
+            // today, unless the range starts later (a period that has not begun yet).
+            if (STKDateInit.Date <= DateTime.Now.Date.AddDays(7))
+                STKDateInit.MaximumDate = DateTime.Now.Date.AddDays(7);
         }
 
         /// <summary>

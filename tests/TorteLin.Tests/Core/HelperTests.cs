@@ -17,6 +17,9 @@ namespace TorteLin.Tests.Core
             ["CodigoValidacaoDiploma"] = t => t.ValidaCodigoValidacaoDiploma(),
             ["HoraISO8601"] = t => t.ValidaHoraISO8601(),
             ["Texto"] = t => t.ValidaStringDiplomaDigital(),
+            ["TextoDiploma"] = t => Funcoes.validaString(t),
+            ["CNPJ"] = t => t.ValidaCNPJ(),
+            ["IDDadosDiploma"] = t => t.ValidaIDDadosDiploma(),
         };
 
         [Theory]
@@ -27,6 +30,12 @@ namespace TorteLin.Tests.Core
         [InlineData("CodigoValidacaoDiploma", "1.2.ABCDEF012345", "Código de Validação Inválido")]
         [InlineData("HoraISO8601", "2023-02-29T10:00:00-03:00", "Hora ISO8601 Inválida")]
         [InlineData("Texto", "   ", "Texto Inválido")]
+        [InlineData("Texto", "Ana\u0007Maria", "Texto Inválido")]
+        [InlineData("TextoDiploma", "Ана A.", "Texto Inválido")]
+        [InlineData("CPF", " ", "CPF Inválido")]
+        [InlineData("CPF", "123.456.789-012", "CPF Inválido")]
+        [InlineData("CNPJ", "", "CNPJ Inválido")]
+        [InlineData("IDDadosDiploma", "RDip12345678901234567890123456789012345678901234", "ID do Registro do Diploma Inválido")]
         public void FieldThatFailsValidationThrows(string campo, string valor, string mensagem)
         {
             Assert.Equal(mensagem, Assert.Throws<Exception>(() => Validadores[campo](valor)).Message);

@@ -67,8 +67,10 @@ namespace TorteLin.Tests.Jobs
         public void Reply_uploads_the_kept_photo_and_shows_on_the_detail()
         {
             Entrar();
-            Run($"tap {Publicacao}", "tap Responder", "type #1 = Relatório em anexo",
-                $"photo {Foto()}", "tap Tirar Foto", $"photo {Foto()}", "tap Escolher Foto");
+            // With no photo handed back the camera and the gallery are cancelled, and the page is idle again.
+            Run($"tap {Publicacao}", "tap Responder", "tap Tirar Foto", "tap Escolher Foto");
+            Assert.False(((TorteLin.ViewModels.BaseViewModel)Xamarin.Forms.Application.Current.MainPage.Navigation.NavigationStack.Last().BindingContext).IsBusy);
+            Run("type #1 = Relatório em anexo", $"photo {Foto()}", "tap Tirar Foto", $"photo {Foto()}", "tap Escolher Foto");
             Assert.Contains("Imagens anexadas: 1", Run("tap iconx.png"));
             var tela = Run("tap Enviar");
             Assert.Contains("Marcos Oliveira", tela);

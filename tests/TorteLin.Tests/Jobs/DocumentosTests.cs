@@ -18,9 +18,10 @@ namespace TorteLin.Tests.Jobs
             Assert.Contains("tabs: [Baixar] | Pendentes\nAluno: Ana Oliveira\nCONTRATO\nTERMO ADITIVO\nEXTRATO ESCOLAR\nCONTRATO MODULO 2", tela);
             Assert.DoesNotContain("MODULO 1", tela);
             Run("tap CONTRATO");
-            Assert.Contains("(Contrato de Prestação de Serviços Educacionais e Termo Aditivo)", Arquivo("Contrato.pdf"));
+            Assert.Contains("(Contrato de Prestação de Serviços Educacionais)", Arquivo("Contrato.pdf"));
             Assert.Contains("Aluno\\(a\\): Ana Oliveira", Arquivo("Contrato.pdf"));
             Run("tap TERMO ADITIVO");
+            Assert.Contains("(Termo Aditivo ao Contrato de Prestação de Serviços Educacionais)", Arquivo("Termo-Aditivo.pdf"));
             Assert.Contains("(Termo aditivo: autoriza o uso da imagem", Arquivo("Termo-Aditivo.pdf"));
             Run("tap CONTRATO MODULO 2");
             Assert.Contains("(Contrato de Prestação de Serviços Educacionais - Módulo 2)", Arquivo("Contrato.pdf"));

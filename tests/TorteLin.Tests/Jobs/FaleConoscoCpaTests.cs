@@ -69,6 +69,16 @@ namespace TorteLin.Tests.Jobs
         }
 
         [Fact]
+        public void A_text_only_question_with_no_size_saves_the_typed_text()
+        {
+            var opcao = Api.Store.Enquetes[0].Grupos[0].perguntas.Single(p => p.Id == "prg-03").opcoes[0];
+            (opcao.temTexto, opcao.tamanhoTexto) = (false, 0);
+            Entrar();
+            Run("tap CPA", Enquete, "pick #1 = Boa", "tap #2", "pick #6 = ", "answer Ok", "type #7 = Mais livros", "tap Salvar");
+            Assert.Contains(Api.Store.RespostasEnquete, r => r.IdPergunta == "prg-03" && r.Texto == "Mais livros");
+        }
+
+        [Fact]
         public void A_multiple_choice_question_counts_while_any_option_is_checked()
         {
             Entrar();

@@ -27,6 +27,9 @@ namespace TorteLin.Tests.Jobs
             var baixado = Saida.ToString().Split('\n').Last(l => l.StartsWith("[viewer] ")).Split(' ')[1];
             Assert.Equal(Api.Store.Arquivos["foto-bruno.png"], File.ReadAllBytes(baixado));
             Assert.DoesNotContain("Rematrícula", Run("tap Ana Oliveira"));
+            // Each selection shows the enrolment number once in parentheses, however often it is picked.
+            Run("tap Bruno Oliveira", "tap Ana Oliveira");
+            Assert.Equal("(2026.0142)", Settings.AlunoSelecionado.Matricula);
         }
 
         [Fact]

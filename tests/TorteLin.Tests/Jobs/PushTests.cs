@@ -45,6 +45,18 @@ namespace TorteLin.Tests.Jobs
         }
 
         [Fact]
+        public void A_registration_refused_before_the_token_came_is_made_when_the_menu_shows_again()
+        {
+            var token = Settings.DeviceToken;
+            Settings.DeviceToken = null;
+            Entrar();
+            Assert.Empty(Api.Store.Dispositivos);
+            Settings.DeviceToken = token;
+            Run("tap Configurações", "back");
+            Assert.Equal(token, NoHub(Assert.Single(Api.Store.Dispositivos).TokenDispositivo).PushChannel);
+        }
+
+        [Fact]
         public void A_push_message_shows_a_notification()
         {
             Entrar();
@@ -62,6 +74,15 @@ namespace TorteLin.Tests.Jobs
             Assert.Contains("== Catraca ==", tela);
             Assert.Contains("Aluno: Bruno Oliveira", tela);
             Assert.Empty(Host.Notifications);
+        }
+
+        [Fact]
+        public void Two_notifications_each_open_their_own_page()
+        {
+            Entrar();
+            Run(Frequencia, "push title=Aviso; text=Reunião; body=B; icon=nenhum; page=avisos; id=inf-aviso-01");
+            Assert.Contains("== InformacaoPage ==\nReunião de pais e mestres", Run("notification 2"));
+            Assert.Contains("== Catraca ==", Run("back", "notification 1"));
         }
 
         [Theory]

@@ -89,9 +89,12 @@ namespace TorteLin.Tests.Jobs
         [Fact]
         public void Online_classes_list_live_then_recorded_are_marked_received_and_open_links_and_files()
         {
+            // The live class began ten minutes ago, whatever the time of day the test runs.
+            var aoVivo = Api.Store.Informacoes.Single(i => i.Id == "inf-zoom-01");
+            (aoVivo.DataHoraInicio, aoVivo.DataHoraFim) = (DateTime.Now.AddMinutes(-10), DateTime.Now.AddMinutes(40));
             Entrar();
             var tela = Run("tap Aulas");
-            Assert.Contains("Aula Ao Vivo\nTítulo:Aula ao vivo: Revolução Industrial", tela);
+            Assert.Contains("Aula Ao Vivo\n(Aula já se iniciou!)\nTítulo:Aula ao vivo: Revolução Industrial", tela);
             Assert.Contains("Aula Gravada\nTítulo:Videoaula: frações\nDescrição:Revisão gravada sobre frações.", tela);
             Assert.True(tela.IndexOf("Aula Ao Vivo") < tela.IndexOf("Aula Gravada"));
             foreach (var id in new[] { "inf-zoom-01", "inf-video-01" })

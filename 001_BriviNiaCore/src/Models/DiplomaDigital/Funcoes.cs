@@ -30,22 +30,22 @@ namespace BriviNia.Core.Models.DiplomaDigital
         }
 
         /// <summary>
-        /// Trims the text and throws "Texto Inválido" when no part of it matches the allowed
-        /// character set. A null argument throws on Trim.
+        /// Trims the text and throws "Texto Inválido" when any character is outside the allowed
+        /// set. A null argument throws on Trim.
         /// </summary>
         public static string validaString(string texto) 
         {
             string textoRetorno = "";
 
             // Allows punctuation and Latin letters up to Latin Extended-B, excluding control and
-            // space characters at both ends. The pattern is not anchored, so one allowed character
-            // anywhere in the text is enough to pass.
+            // space characters at both ends. The pattern is anchored, so every character of the
+            // text must be allowed.
             String validation =
-              @"([\p{P}]|[\p{IsBasicLatin}\p{IsLatin-1Supplement}\p{IsLatinExtended-A}\p{IsLatinExtended-B}-[\p{C}\p{Zs}]])"
+              @"^([\p{P}]|[\p{IsBasicLatin}\p{IsLatin-1Supplement}\p{IsLatinExtended-A}\p{IsLatinExtended-B}-[\p{C}\p{Zs}]])"
               +
               @"(([\p{P}\p{Zs}]|[\p{IsBasicLatin}\p{IsLatin-1Supplement}\p{IsLatinExtended-A}\p{IsLatinExtended-B}-[\p{C}\p{Zs}]])*"
               +
-              @"([\p{P}]|[\p{IsBasicLatin}\p{IsLatin-1Supplement}\p{IsLatinExtended-A}\p{IsLatinExtended-B}-[\p{C}\p{Zs}]]))?";
+              @"([\p{P}]|[\p{IsBasicLatin}\p{IsLatin-1Supplement}\p{IsLatinExtended-A}\p{IsLatinExtended-B}-[\p{C}\p{Zs}]]))?$";
 
             textoRetorno  = texto.Trim();
 

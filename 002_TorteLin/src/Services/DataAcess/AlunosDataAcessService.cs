@@ -165,9 +165,7 @@ namespace TorteLin.Services.DataAcess
             }
             catch (Exception ex)
             {
-                // The error label passed here is buscaFinanceiroAluno, so alerts from this method
-                // show that name.
-                trataErros.Tratar(ex.Message, ex.HResult, "buscaFinanceiroAluno");
+                trataErros.Tratar(ex.Message, ex.HResult, "liberadaRematriculaDalsanoV2");
 
             }
 
@@ -230,7 +228,7 @@ namespace TorteLin.Services.DataAcess
             }
             catch (Exception ex)
             {
-                trataErros.Tratar(ex.Message, ex.HResult, "buscaFinanceiroAluno");
+                trataErros.Tratar(ex.Message, ex.HResult, "TelasDisponiveis");
 
             }
 

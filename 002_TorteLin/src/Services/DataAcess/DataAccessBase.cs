@@ -32,8 +32,9 @@ namespace TorteLin.Services.DataAcess
         {
             try
             {
-                // A new HttpClient per call; every helper here does the same.
-                var httpClient = new HttpClient();
+                // A new HttpClient per call, disposed when the call ends; every helper here does
+                // the same.
+                using var httpClient = new HttpClient();
 
                 var httpContent = new StringContent(
                 JsonConvert.SerializeObject(requisicao), Encoding.UTF8, "application/json");
@@ -71,11 +72,11 @@ namespace TorteLin.Services.DataAcess
         }
 
         /// <summary>
-        /// async void, so callers cannot await it and exceptions from the POST are not observed.
+        /// async void, so callers cannot await it; a failed POST shows the connection alert.
         /// </summary>
         public async  void Moodel(string uri, string usuario,string senha)
         {
-            var httpClient = new HttpClient();
+            using var httpClient = new HttpClient();
 
             var userJson = new usuarioMoodel
             {
@@ -84,7 +85,15 @@ namespace TorteLin.Services.DataAcess
             };
             var httpContent = new StringContent(JsonConvert.SerializeObject(userJson), Encoding.UTF8, "application/json");
 
-            await httpClient.PostAsync(uri, httpContent);
+            try
+            {
+                await httpClient.PostAsync(uri, httpContent);
+            }
+            catch (Exception)
+            {
+                var msn = new MensagemService();
+                msn.MostrarErroConexao();
+            }
         }
 
         private class usuarioMoodel
@@ -137,7 +146,7 @@ namespace TorteLin.Services.DataAcess
         {
             try
             {
-                var httpClient = new HttpClient();
+                using var httpClient = new HttpClient();
 
                 var httpContent = new StringContent(
                 JsonConvert.SerializeObject(requisicao), Encoding.UTF8, "application/json");
@@ -171,7 +180,7 @@ namespace TorteLin.Services.DataAcess
         {
             try
             {
-                var httpClient = new HttpClient();
+                using var httpClient = new HttpClient();
 
                 string responseAPI = "";
 
@@ -222,7 +231,7 @@ namespace TorteLin.Services.DataAcess
 
             string ApiAdrress = API + @"buscaHora";
 
-            var httpClient = new HttpClient();
+            using var httpClient = new HttpClient();
 
 
             var responseAPI = await httpClient.GetStringAsync(ApiAdrress);
@@ -258,7 +267,7 @@ namespace TorteLin.Services.DataAcess
                     url = $"{url}?{queryString}";
                 }
 
-                var httpClient = new HttpClient();
+                using var httpClient = new HttpClient();
 
                 // Fazendo a requisição GET usando a URL apenas
                 var response = await httpClient.GetAsync(url);

@@ -40,8 +40,7 @@ namespace TorteLin.Services.DataAcess
             }
             catch (Exception ex)
             {
-                // Not awaited, so the empty collection returns while the alert may still be open.
-                trataErros.Tratar(ex.Message, ex.HResult, "buscaDiaDoAluno");
+                await trataErros.Tratar(ex.Message, ex.HResult, "buscaDiaDoAluno");
                 
             }
           

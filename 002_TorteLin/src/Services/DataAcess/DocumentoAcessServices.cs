@@ -101,8 +101,8 @@ namespace TorteLin.Services.DataAcess
             string retorno = "";
             try
             {
-                // This calls the same endpoint with the same request as PrintContract. Only the
-                // unavailable message it checks for differs.
+                // This calls the same endpoint as PrintContract, asking for the additive-term
+                // model (5) instead of the contract.
                 string baseUrl = API + "imprimeContrato";
                 ReqContrato requisicao = new ReqContrato
                 {
@@ -110,7 +110,8 @@ namespace TorteLin.Services.DataAcess
                     IdPeriodo = Settings.Usuario.PeriodoLetivoPadrao.Id,
                     Token = Settings.Token,
                     EhHTML = false,
-                    IdMatricula = Settings.AlunoSelecionado.IdMatricula
+                    IdMatricula = Settings.AlunoSelecionado.IdMatricula,
+                    Modelo = 5
                 };
 
                 string response = await Put(requisicao, baseUrl, true);

@@ -163,14 +163,12 @@ namespace TorteLin.Services.DataAcess
 
                 // Cached items are tied to the student they were loaded for; when the selected
                 // student has changed, items of the requested types are dropped before the merge,
-                // so the list never mixes two students' entries of those types.
-                if (alunoSelecionado != Settings.AlunoSelecionado)
+                // so the list never mixes two students' entries of those types. A call without
+                // types merges nothing, so it purges nothing and leaves the marker for the next one.
+                if (alunoSelecionado != Settings.AlunoSelecionado && lstTipos != null)
                 {
                     foreach (Informacao infAux in lstTodos.ToList())
                     {
-                        // This loop reads lstTipos without a null check, so a student change with
-                        // lstTipos left at its default null throws here and the catch below ends
-                        // the call with nothing merged.
                         foreach (EnumeradoresApi.TipoInformacao infAux2 in lstTipos)
                         {
                             if (infAux.Tipo == infAux2)
@@ -188,11 +186,11 @@ namespace TorteLin.Services.DataAcess
                 {
                     if (lstTipos != null)
                     {
-                        // Items without an Id get a fresh Guid so the Id lookup below can tell
-                        // them apart; the same item returned again gets a new Guid and is added a
-                        // second time.
+                        // Items without an Id get one made of their type, start and title, so the
+                        // Id lookup below tells them apart and the same item returned again is
+                        // not added a second time.
                         if (info.Id == null)
-                            info.Id = Guid.NewGuid().ToString();
+                            info.Id = info.Tipo + ";" + info.DataHoraInicio.ToString("o") + ";" + info.Titulo;
 
                         if (lstTipos.Contains(info.Tipo))
                         {
@@ -465,7 +463,7 @@ namespace TorteLin.Services.DataAcess
                 ReqArquivo requisicao = new ReqArquivo();
                 requisicao.Token = Settings.Token;
 
-                var arquivo = file.GetStream();
+                using var arquivo = file.GetStream();
                 var b = new byte[arquivo.Length];
                 // A single Read is assumed to fill the buffer; the cast to int limits this to
                 // files under 2 GB.

@@ -17,7 +17,7 @@ namespace TorteLin.Droid
 
         /// <summary>
         /// Downloads synchronously into the app's external files directory and opens the file; the
-        /// folder argument is not used.
+        /// folder argument is not used. Returns the saved file's path, or empty when the download fails.
         /// </summary>
         public string DownloadFile(string url, string folder, string filename)
         {
@@ -38,6 +38,7 @@ namespace TorteLin.Droid
                 // The synchronous DownloadFile does not raise DownloadFileCompleted, so Completed
                 // is not reached from this path; on success no event is raised here.
                 webClient.DownloadFile(new Uri(url), path);
+                caminhoArquivo = path;
                 mostraArquivo(path);
             }
             catch (Exception)
@@ -91,8 +92,10 @@ namespace TorteLin.Droid
                     break;
                 case ".jpg":
                 case ".jpeg":
-                case ".png":
                     webExtensions = "image/jpeg";
+                    break;
+                case ".png":
+                    webExtensions = "image/png";
                     break;
                 default:
                     webExtensions = "*/*";

@@ -13,6 +13,7 @@ using TorteLin.Services.DataAcess;
 using Rg.Plugins.Popup;
 
 using System;
+using System.Collections.Generic;
 
 using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;
@@ -45,12 +46,13 @@ namespace TorteLin.Droid
             else 
             {
                 // Storage is requested only when both read and write are denied; if either one is
-                // granted no request is made.
+                // granted no request is made. Both checks add to one request, since a second
+                // request made while the first is pending is dropped.
+                var permissions = new List<string>();
                 if (PackageManager.CheckPermission(Manifest.Permission.ReadExternalStorage, PackageName) != Permission.Granted
                     && PackageManager.CheckPermission(Manifest.Permission.WriteExternalStorage, PackageName) != Permission.Granted)
                 {
-                    var permissions = new string[] { Manifest.Permission.ReadExternalStorage, Manifest.Permission.WriteExternalStorage };
-                    RequestPermissions(permissions, 1);
+                    permissions.AddRange(new string[] { Manifest.Permission.ReadExternalStorage, Manifest.Permission.WriteExternalStorage });
                 } 
                
 
@@ -58,9 +60,10 @@ namespace TorteLin.Droid
                 if (PackageManager.CheckPermission(Manifest.Permission.Camera, PackageName) != Permission.Granted
                     && PackageManager.CheckPermission(Manifest.Permission.Camera, PackageName) != Permission.Granted)
                 {
-                    var permissions = new string[] { Manifest.Permission.Camera };
-                    RequestPermissions(permissions, 1);
+                    permissions.Add(Manifest.Permission.Camera);
                 }
+                if (permissions.Count > 0)
+                    RequestPermissions(permissions.ToArray(), 1);
             }
         }
 

@@ -62,9 +62,9 @@ namespace TorteLin.Droid
             Android.Graphics.Bitmap icon = drawable.Bitmap;
 
 
-            // With request code 0 and OneShot, a newer notification's intent can replace an older
-            // one's, which then opens with the newer extras.
-            var pendingIntent = PendingIntent.GetActivity(this, 0, intent, PendingIntentFlags.OneShot | PendingIntentFlags.Immutable);
+            // A random request code gives each notification its own one-shot intent with its own
+            // extras; a shared code would hand every notification the first one's intent.
+            var pendingIntent = PendingIntent.GetActivity(this, new Random().Next(), intent, PendingIntentFlags.OneShot | PendingIntentFlags.Immutable);
 
 
 

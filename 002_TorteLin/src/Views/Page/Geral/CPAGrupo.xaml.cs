@@ -116,7 +116,9 @@ namespace TorteLin.Views.Page.Geral
                         e.IsVisible = true;
                         bDisciplina.IsVisible = true;
                     }
-                    e.MaxLength = totalCaracteres;
+                    // A text-only question with no option size leaves the length unlimited.
+                    if (totalCaracteres > 0)
+                        e.MaxLength = totalCaracteres;
                     if (totalCaracteres > 20)
                         e.HeightRequest = 100;
 
@@ -185,9 +187,9 @@ namespace TorteLin.Views.Page.Geral
                     {
                         MensagemService ms = new MensagemService();
                         ms.MostrarMensagem("Erro", "Resposta não foi Salva!!!");
-                        // Failing to save a checked option turns the label green and returns
-                        // before the count or local list changes.
-                        lblOpcao.TextColor = Color.Green;
+                        // Failing to save a checked option turns the label red, the colour of an
+                        // option not stored, and returns before the count or local list changes.
+                        lblOpcao.TextColor = Color.Red;
                         return;
                     }
                 }
@@ -226,7 +228,10 @@ namespace TorteLin.Views.Page.Geral
                 if (resposta == true)
                     lblOpcao.TextColor = Color.Green;                
             }
-            catch { }
+            catch
+            {
+                new MensagemService().MostrarMensagem("Erro", "Resposta não foi Salva!!!");
+            }
         }
         /// <summary>
         /// Builds one frame per question of the survey's groups, numbered in ClassId, and counts

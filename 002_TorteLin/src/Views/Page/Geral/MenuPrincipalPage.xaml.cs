@@ -353,9 +353,9 @@ namespace TorteLin.Views.Page.Geral
             tiposInformacao.Add(TipoInformacao.Prova);
 
             // dataInicio and dataFim are shared by all the list handlers and overwritten here. The
-            // exams schedule runs from today's UTC date to the end of the default period.
+            // exams schedule runs from today's local date to the end of the default period.
             // tapEventos starts from whatever values the last handler left.
-            dataInicio = DateTime.Now.ToUniversalTime().Date;
+            dataInicio = DateTime.Now.Date;
             dataFim = Settings.Usuario.PeriodoLetivoPadrao.DataFim.Date;
 
             await Navigation.PushAsync(

@@ -30,12 +30,12 @@ namespace TorteLin.Views.Page.PopUp
                 var link = "https://www.matriculas-escola.example/renovacaomatricula/regular/?Token=" + Settings.Token + "&IDPeriodoLetivoPadrao=" + Settings.IdPeriodoPadraoRenovacao + "&IDUsuarioWebApi=" + Settings.Usuario.Id + "&IdAluno=" + Settings.AlunoSelecionado.Id;
                 await Launcher.OpenAsync(new Uri(link));
                 // Dismisses only after the browser launch succeeds; a failed launch leaves the
-                // popup open.
+                // popup open and shows the error.
                 Dismiss("");
             }
             catch (Exception ee)
             {
-                throw ee;
+                await new TorteLin.Services.Error.TrataErros().Tratar(ee.Message, ee.HResult, "Rematricula");
             }
         }
 
