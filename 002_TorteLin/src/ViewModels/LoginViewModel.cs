@@ -37,11 +37,11 @@ namespace TorteLin.ViewModels
 
         #region VARIAVEIS
         /// <summary>
-        /// New password needs at least one uppercase letter, one digit and one listed symbol, and
-        /// 6 to 30 characters, all of them allowed; the required and allowed symbols are the same
-        /// set.
+        /// New password needs at least one uppercase letter, one digit and one listed symbol, with
+        /// a run of 6 to 30 allowed characters; the pattern has no anchors, so a matching run
+        /// anywhere in a longer string also passes.
         /// </summary>
-        public Regex RegexPassword { get; set; } = new Regex(@"^(?=.*[A-Z])(?=.*\d)(?=.*[¡!@#$%*¿?\-_.\(\)&])[A-Za-z\d¡!@#$%*¿?\-_.\(\)&]{6,30}$");
+        public Regex RegexPassword { get; set; } = new Regex(@"(?=.*[A-Z])(?=.*\d)(?=.*[¡!@#$%*¿?\-_.\(\)])[A-Za-z\d¡!@#$%*¿?\-\(\)&]{6,30}");
         private string idOrganizacao = "YOUR_ORGANIZATION_ID";
         private LoginDataAcessService serviceLogin = new LoginDataAcessService();
         private readonly MensagemService msg = new MensagemService();

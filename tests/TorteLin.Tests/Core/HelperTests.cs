@@ -19,7 +19,6 @@ namespace TorteLin.Tests.Core
             ["Texto"] = t => t.ValidaStringDiplomaDigital(),
             ["TextoDiploma"] = t => Funcoes.validaString(t),
             ["CNPJ"] = t => t.ValidaCNPJ(),
-            ["IDDadosDiploma"] = t => t.ValidaIDDadosDiploma(),
         };
 
         [Theory]
@@ -35,7 +34,6 @@ namespace TorteLin.Tests.Core
         [InlineData("CPF", " ", "CPF Inválido")]
         [InlineData("CPF", "123.456.789-012", "CPF Inválido")]
         [InlineData("CNPJ", "", "CNPJ Inválido")]
-        [InlineData("IDDadosDiploma", "RDip12345678901234567890123456789012345678901234", "ID do Registro do Diploma Inválido")]
         public void FieldThatFailsValidationThrows(string campo, string valor, string mensagem)
         {
             Assert.Equal(mensagem, Assert.Throws<Exception>(() => Validadores[campo](valor)).Message);

@@ -32,9 +32,8 @@ namespace TorteLin.Services.DataAcess
         {
             try
             {
-                // A new HttpClient per call, disposed when the call ends; every helper here does
-                // the same.
-                using var httpClient = new HttpClient();
+                // A new HttpClient per call; every helper here does the same.
+                var httpClient = new HttpClient();
 
                 var httpContent = new StringContent(
                 JsonConvert.SerializeObject(requisicao), Encoding.UTF8, "application/json");
@@ -76,7 +75,7 @@ namespace TorteLin.Services.DataAcess
         /// </summary>
         public async  void Moodel(string uri, string usuario,string senha)
         {
-            using var httpClient = new HttpClient();
+            var httpClient = new HttpClient();
 
             var userJson = new usuarioMoodel
             {
@@ -146,7 +145,7 @@ namespace TorteLin.Services.DataAcess
         {
             try
             {
-                using var httpClient = new HttpClient();
+                var httpClient = new HttpClient();
 
                 var httpContent = new StringContent(
                 JsonConvert.SerializeObject(requisicao), Encoding.UTF8, "application/json");
@@ -180,7 +179,7 @@ namespace TorteLin.Services.DataAcess
         {
             try
             {
-                using var httpClient = new HttpClient();
+                var httpClient = new HttpClient();
 
                 string responseAPI = "";
 
@@ -231,7 +230,7 @@ namespace TorteLin.Services.DataAcess
 
             string ApiAdrress = API + @"buscaHora";
 
-            using var httpClient = new HttpClient();
+            var httpClient = new HttpClient();
 
 
             var responseAPI = await httpClient.GetStringAsync(ApiAdrress);
@@ -267,7 +266,7 @@ namespace TorteLin.Services.DataAcess
                     url = $"{url}?{queryString}";
                 }
 
-                using var httpClient = new HttpClient();
+                var httpClient = new HttpClient();
 
                 // Fazendo a requisição GET usando a URL apenas
                 var response = await httpClient.GetAsync(url);

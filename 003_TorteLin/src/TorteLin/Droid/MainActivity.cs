@@ -13,7 +13,6 @@ using TorteLin.Services.DataAcess;
 using Rg.Plugins.Popup;
 
 using System;
-using System.Collections.Generic;
 
 using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;
@@ -46,13 +45,12 @@ namespace TorteLin.Droid
             else 
             {
                 // Storage is requested only when both read and write are denied; if either one is
-                // granted no request is made. Both checks add to one request, since a second
-                // request made while the first is pending is dropped.
-                var permissions = new List<string>();
+                // granted no request is made.
                 if (PackageManager.CheckPermission(Manifest.Permission.ReadExternalStorage, PackageName) != Permission.Granted
                     && PackageManager.CheckPermission(Manifest.Permission.WriteExternalStorage, PackageName) != Permission.Granted)
                 {
-                    permissions.AddRange(new string[] { Manifest.Permission.ReadExternalStorage, Manifest.Permission.WriteExternalStorage });
+                    var permissions = new string[] { Manifest.Permission.ReadExternalStorage, Manifest.Permission.WriteExternalStorage };
+                    RequestPermissions(permissions, 1);
                 } 
                
 
@@ -60,10 +58,9 @@ namespace TorteLin.Droid
                 if (PackageManager.CheckPermission(Manifest.Permission.Camera, PackageName) != Permission.Granted
                     && PackageManager.CheckPermission(Manifest.Permission.Camera, PackageName) != Permission.Granted)
                 {
-                    permissions.Add(Manifest.Permission.Camera);
+                    var permissions = new string[] { Manifest.Permission.Camera };
+                    RequestPermissions(permissions, 1);
                 }
-                if (permissions.Count > 0)
-                    RequestPermissions(permissions.ToArray(), 1);
             }
         }
 
