@@ -1,7 +1,9 @@
-// Stand-in for the Android OS that runs the head: activity stack, main looper, notification shade, package data from the head's AndroidManifest.xml,
+// Stand-in for the Android OS that runs the head: activity stack, main looper (idle once no work is queued, no async-void operation runs
+// and no HTTP request is out), notification shade, package data from the head's AndroidManifest.xml,
 // and the phone's locale, Portuguese (Brazil), given to the app as its culture before it starts, as Android does.
 using System;
 using System.Collections.Generic;
+using System.Diagnostics.Tracing;
 using System.Globalization;
 using System.IO;
 using System.Linq;
@@ -190,6 +192,7 @@ namespace Android.StandIn
                 queue.Enqueue((d, state));
                 Monitor.PulseAll(queue);
             }
+            Requests.Posted();
         }
 
         public override void Send(SendOrPostCallback d, object state)
@@ -209,12 +212,17 @@ namespace Android.StandIn
         public override void OperationCompleted()
         {
             Interlocked.Decrement(ref operations);
+            Wake();
+        }
+
+        internal void Wake()
+        {
             lock (queue) Monitor.PulseAll(queue);
         }
 
         public override SynchronizationContext CreateCopy() => this;
 
-        // Runs one posted item; false once nothing is queued and no async-void operation runs, or at the deadline.
+        // Runs one posted item; false once nothing is queued, no async-void operation runs and no request is out, or at the deadline.
         internal bool RunOne(DateTime deadline, Func<bool> waitingForUser)
         {
             (SendOrPostCallback work, object state) item;
@@ -222,11 +230,11 @@ namespace Android.StandIn
             {
                 while (queue.Count == 0)
                 {
-                    if (operations == 0 || waitingForUser?.Invoke() == true) return false;
+                    if (operations == 0 && Requests.Out == 0 || waitingForUser?.Invoke() == true) return false;
                     var left = deadline - DateTime.UtcNow;
                     if (left <= TimeSpan.Zero)
                     {
-                        Console.Error.WriteLine($"[host] {operations} operation(s) still running after 30 s");
+                        Console.Error.WriteLine($"[host] {operations} operation(s) still running, {Requests.Out} request(s) out after 30 s");
                         return false;
                     }
                     Monitor.Wait(queue, left);
@@ -235,6 +243,54 @@ namespace Android.StandIn
             }
             item.work(item.state);
             return true;
+        }
+    }
+
+    // The app's HTTP requests in flight, from System.Net.Http's own events. A reply comes back to the looper as work, so the app is not idle while
+    // one is out, also when the task that sent it is not awaited (the menu's tabs wait on one). A request sent from the looper's thread counts
+    // until the thread that ends it has queued the awaiting code on the looper, as it does right after.
+    sealed class Requests : EventListener
+    {
+        static readonly AsyncLocal<bool> fromLooper = new();
+        [ThreadStatic] static int answering;
+        static int inFlight;
+        static readonly Requests listener;
+
+        // Listens from the looper's first post on, before the app sends anything.
+        static Requests() => listener = new Requests();
+
+        internal static int Out => Volatile.Read(ref inFlight);
+
+        internal static void Posted()
+        {
+            if (answering == 0) return;
+            Done(answering);
+            answering = 0;
+        }
+
+        static void Done(int count)
+        {
+            Interlocked.Add(ref inFlight, -count);
+            Host.Looper?.Wake();
+        }
+
+        protected override void OnEventSourceCreated(EventSource source)
+        {
+            if (source.Name == "System.Net.Http") EnableEvents(source, EventLevel.Informational);
+        }
+
+        protected override void OnEventWritten(EventWrittenEventArgs e)
+        {
+            if (e.EventName == "RequestStart")
+            {
+                Interlocked.Increment(ref inFlight);
+                fromLooper.Value = SynchronizationContext.Current is MainLooper;
+            }
+            else if (e.EventName == "RequestStop")
+            {
+                if (fromLooper.Value && SynchronizationContext.Current is not MainLooper) answering++;
+                else Done(1);
+            }
         }
     }
 }

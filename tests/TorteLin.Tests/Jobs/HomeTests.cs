@@ -105,6 +105,9 @@ namespace TorteLin.Tests.Jobs
         public void A_flag_hides_its_tile_and_tab()
         {
             Api.Store.Telas.Financeiro = Api.Store.Telas.GSuite = false;
+            // The tabs follow the flags kept from the last start (the login screen fetched them before the change), so the app is opened again.
+            Phone = new global::Device.Phone(Saida);
+            Phone.Start();
             var tela = Entrar();
             Assert.Contains("tabs: [Inicio] | Notas | Tarefas", tela);
             Assert.DoesNotContain("GSuite", tela);
