@@ -71,34 +71,34 @@ namespace TorteLin.Droid
         {
             var file = new Java.IO.File(arquivo);
             file.SetReadable(true);
-            var webExtensions = "";
+            var mimeType = "";
             var ext = System.IO.Path.GetExtension(arquivo);
 
             switch (ext.ToLower())
             {
                 case ".txt":
-                    webExtensions = "text/plain";
+                    mimeType = "text/plain";
                     break;
                 case ".doc":
                 case ".docx":
-                    webExtensions = "application/msword";
+                    mimeType = "application/msword";
                     break;
                 case ".pdf":
-                    webExtensions = "application/pdf";
+                    mimeType = "application/pdf";
                     break;
                 case ".xls":
                 case ".xlsx":
-                    webExtensions = "application/vnd.ms-excel";
+                    mimeType = "application/vnd.ms-excel";
                     break;
                 case ".jpg":
                 case ".jpeg":
-                    webExtensions = "image/jpeg";
+                    mimeType = "image/jpeg";
                     break;
                 case ".png":
-                    webExtensions = "image/png";
+                    mimeType = "image/png";
                     break;
                 default:
-                    webExtensions = "*/*";
+                    mimeType = "*/*";
                     break;
             }
 
@@ -108,7 +108,7 @@ namespace TorteLin.Droid
             var fileWithinAppSpace = AndroidX.Core.Content.FileProvider.GetUriForFile(ctx, ctx.PackageName + ".fileprovider", file);
 
             var intent = new Android.Content.Intent(Android.Content.Intent.ActionView);
-            intent.SetDataAndType(fileWithinAppSpace, webExtensions);
+            intent.SetDataAndType(fileWithinAppSpace, mimeType);
             // NewTask is required to start an activity from a non-activity context;
             // GrantReadUriPermission lets the viewer read the content URI.
             intent.SetFlags(Android.Content.ActivityFlags.NewTask | Android.Content.ActivityFlags.NewDocument | Android.Content.ActivityFlags.GrantReadUriPermission);

@@ -103,10 +103,9 @@ namespace TorteLin.Droid
             // 1.2 to keep layouts intact.
             if (fontScale > 1.2f)
             {
-                Configuration configurationOrig = Resources.Configuration;
                 // This is the same Configuration object, not a copy, so the activity's
                 // configuration is changed in place.
-                Android.Content.Res.Configuration configuration = configurationOrig;
+                Configuration configuration = Resources.Configuration;
                 configuration.FontScale = 1.2f;
                 Resources.UpdateConfiguration(configuration, Resources.DisplayMetrics);
             }
@@ -197,9 +196,8 @@ namespace TorteLin.Droid
                 await app.carregaPaginaDirecionada(notificacao);
             }
 
-            MyFirebaseMessagingService MyFirebaseMessagingService = new MyFirebaseMessagingService();
             // Fetches the FCM token only when none is stored yet.
-            MyFirebaseMessagingService.RestoreToken();
+            new MyFirebaseMessagingService().RestoreToken();
         }
 
         void CreateNotificationChannel()

@@ -81,10 +81,8 @@ namespace TorteLin.Droid
 
             // A random id keeps each notification separate instead of replacing the previous one;
             // a repeated id would overwrite it.
-            var random = new Random();
-            var randomNumero = random.Next();
             var notificationManager = NotificationManagerCompat.From(this);
-            notificationManager.Notify(randomNumero, notificationBuilder.Build());
+            notificationManager.Notify(new Random().Next(), notificationBuilder.Build());
         }
 
         // Maps an icon keyword, matched in lower case, to a large icon; unknown keywords get the
@@ -135,8 +133,7 @@ namespace TorteLin.Droid
                 if (string.IsNullOrEmpty(Settings.DeviceToken))
                 {
                     // Fetch the token
-                    var tokenTask = FirebaseMessaging.Instance.GetToken();
-                    var tokenResult = await tokenTask;
+                    var tokenResult = await FirebaseMessaging.Instance.GetToken();
 
                     string token = tokenResult?.ToString();
 
