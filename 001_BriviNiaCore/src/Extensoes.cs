@@ -289,11 +289,11 @@ public static class Extensoes
         return JsonConvert.SerializeObject(obj);
     }
 
-    public static string ToJson(this object obj, bool formatIdented)
+    public static string ToJson(this object obj, bool formatIndented)
     {
-        // formatIdented true gives indented multi-line JSON; false gives the same output as the
+        // formatIndented true gives indented multi-line JSON; false gives the same output as the
         // one-argument overload.
-        return JsonConvert.SerializeObject(obj, formatIdented ? Newtonsoft.Json.Formatting.Indented : Newtonsoft.Json.Formatting.None);
+        return JsonConvert.SerializeObject(obj, formatIndented ? Newtonsoft.Json.Formatting.Indented : Newtonsoft.Json.Formatting.None);
     }
 
     /// <summary>

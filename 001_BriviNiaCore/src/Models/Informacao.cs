@@ -80,13 +80,13 @@ namespace BriviNia.Core.Models
         private string ObtemDescricaoResumida()
         {
             int captura = 100;
-            string vazio = this.Descricao;
+            string descricaoResumida = this.Descricao;
 
-            if (vazio != null && vazio.Length > captura) {
-                vazio = vazio.Substring(0, captura).Trim() + " ...";
+            if (descricaoResumida != null && descricaoResumida.Length > captura) {
+                descricaoResumida = descricaoResumida.Substring(0, captura).Trim() + " ...";
             }
 
-            return vazio;
+            return descricaoResumida;
         }
 
         private string ObtemTituloFormatado()

@@ -16,20 +16,20 @@ namespace BriviNia.Core.Models.Fintechs
 
         public static string API_PJ_Producao { get; private set; } = "https://api.pjbank.com.br";
 
-        private static string _ulrinicial { get; set; } = ("https://www.escola-api.example/webapi_producao/api");
+        private static string _urlInicial { get; set; } = ("https://www.escola-api.example/webapi_producao/api");
 
         /// <summary>
         /// Same pattern as the PJBank webhook, but under the /webhookFintechs/ route. Callbacks
         /// from each route land on different endpoints.
         /// </summary>
         public static string MontarWebhook(string idOrg) =>
-            _ulrinicial + "/webhookFintechs/" + idOrg;
+            _urlInicial + "/webhookFintechs/" + idOrg;
 
         /// <summary>
         /// Same result as calling the string overload with idOrg.ToString().
         /// </summary>
         public static string MontarWebhook(Guid idOrg) =>
-            _ulrinicial + "/webhookFintechs/" + idOrg.ToString();
+            _urlInicial + "/webhookFintechs/" + idOrg.ToString();
 
         /// <summary>
         /// Fixed agency number, the same value as NumAgencia in the PJBank constants.
