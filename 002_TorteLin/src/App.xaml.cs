@@ -60,7 +60,7 @@ namespace TorteLin
         public async Task carregaPaginaDirecionada(Notificacao notificacao)
         {
 
-            int aa = 0;
+            int posicao = 0;
             paginaDirecionada = null;
             // The comparison ignores case. Every match overwrites the selection, so with duplicate
             // ids the last one wins. OrdemAlunoApp records the student's position in listaAlunos,
@@ -68,8 +68,8 @@ namespace TorteLin
             foreach (Aluno a in Settings.listaAlunos)
             {
                 if (a.Id.ToUpper() == notificacao.id.Split(';')[0].ToUpper())
-                { Settings.AlunoSelecionado = a; Settings.AlunoSelecionado.OrdemAlunoApp = aa; }
-                aa++;
+                { Settings.AlunoSelecionado = a; Settings.AlunoSelecionado.OrdemAlunoApp = posicao; }
+                posicao++;
             }
 
 
@@ -129,14 +129,14 @@ namespace TorteLin
         {
             var lista = Settings.listaAlunos;
             Aluno aluno = Settings.AlunoSelecionado;
-            int aa = 0;
+            int posicao = 0;
             foreach (Aluno a in lista)
             {
                 if (a.Id.ToUpper() == id.ToUpper())
                 {
-                    aluno = a; aluno.OrdemAlunoApp = aa;
+                    aluno = a; aluno.OrdemAlunoApp = posicao;
                 }
-                aa++;
+                posicao++;
             }
             return aluno;
         }

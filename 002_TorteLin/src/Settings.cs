@@ -89,10 +89,10 @@ namespace TorteLin
         {
             get
             {
-                string stringValue = AppSettings.GetValueOrDefault(Alunos_Key, AlunosList);
+                string stringValue = AppSettings.GetValueOrDefault(Alunos_Key, AlunosDefault);
                 ObservableCollection<Aluno> alunoResponsaveis;
 
-                if (stringValue == AlunosList)
+                if (stringValue == AlunosDefault)
                 {
                     return null;
                 }
@@ -117,10 +117,10 @@ namespace TorteLin
         {
             get
             {
-                string stringValue = AppSettings.GetValueOrDefault(Feed_Key, Feed);
+                string stringValue = AppSettings.GetValueOrDefault(Feed_Key, FeedDefault);
                 ObservableCollection<Informacao> feed;
 
-                if (stringValue == AlunosList)
+                if (stringValue == FeedDefault)
                 {
                     return null;
                 }
@@ -144,8 +144,8 @@ namespace TorteLin
         #region Defaults Declarations
         private static readonly string UsuarioDefault = string.Empty;
         private static readonly string AlunoDefault = string.Empty;
-        private static readonly string AlunosList = string.Empty;
-        private static readonly string Feed = string.Empty;
+        private static readonly string AlunosDefault = string.Empty;
+        private static readonly string FeedDefault = string.Empty;
         #endregion
 
         private const string Token_Key = "Token_key";
@@ -296,7 +296,7 @@ namespace TorteLin
             set { AppSettings.AddOrUpdateValue("IdPeriodoPadraoRenovacao", value); }
         }
 
-        public static Color CorPrimaria => Color.FromRgb(34, 139, 34);
+        public static Color CorPrimaria => Color.ForestGreen;
 
 
         private static ISettings AppSettings => CrossSettings.Current;

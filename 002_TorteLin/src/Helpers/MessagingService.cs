@@ -129,7 +129,7 @@ namespace TorteLin.Helpers
         /// connection string. Deleted entries drop out of the next query, so refetching the first
         /// batch advances until it comes back empty.
         /// </summary>
-        public async void ExcludeAllRegistrations()
+        public async void DeleteAllRegistrations()
         {
             try
             {

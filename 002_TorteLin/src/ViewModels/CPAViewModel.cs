@@ -84,8 +84,6 @@ namespace TorteLin.ViewModels
             ObservableCollection<GrupoEnquete> listaGrupoDaEnquete = await servicoCPA.BuscarGruposEnquetesAluno(idEnquete, true);
             //Converte para a lista de grupos da viewmodel completa
             listGrupos = new ObservableCollection<GrupoCompleto>();
-            // This list is built but never filled or exposed.
-            ObservableCollection<Pergunta> lista = new ObservableCollection<Pergunta>();
             foreach (GrupoEnquete tmp in listaGrupoDaEnquete)
             {
                 GrupoCompleto tmpGrupo = new GrupoCompleto();
@@ -114,8 +112,6 @@ namespace TorteLin.ViewModels
         /// <returns></returns>
         public RespostaEnquete alteraResposta(PerguntaEnquete pergunta,short resposta, string textoResposta, string idDisciplina = null, string idProfessor = null, bool excluir = false)
         {
-            // This object is discarded; the result of the service call is what gets returned.
-            RespostaEnquete respostaEnquete = new RespostaEnquete();
             // Runs synchronously on the caller's thread. pergunta must not be null, since its Id
             // is read before the service is reached.
             return servicoCPA.AlteraRespostaAluno(pergunta.Id, resposta, textoResposta, idDisciplina, idProfessor, excluir);

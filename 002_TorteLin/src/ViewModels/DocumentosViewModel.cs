@@ -64,7 +64,7 @@ namespace TorteLin.ViewModels
         /// Contract download for a given Modulo, with the same quote stripping and empty handling
         /// as the main contract path.
         /// </summary>
-        public async Task PrintContract2(int Modulo)
+        public async Task PrintContractPos(int Modulo)
         {
             string linkcontrato = await documentoService.PrintContractPos(Modulo);
             if (!string.IsNullOrEmpty(linkcontrato))
@@ -86,13 +86,13 @@ namespace TorteLin.ViewModels
         /// caso seja nulo envia uma mensagem para a tela informando não existir.
         /// </summary>
         /// <returns></returns>
-        public async Task PrintImageTerm()
+        public async Task PrintAdditiveTerm()
         {
-            string linkcontrato = await documentoService.PrintImageTerm();
-            if (!string.IsNullOrEmpty(linkcontrato))
+            string linkTermo = await documentoService.PrintAdditiveTerm();
+            if (!string.IsNullOrEmpty(linkTermo))
             {
-                linkcontrato = linkcontrato.Replace("\u0022", "");
-                await DownloadArquivos.efetuarDownload(linkcontrato, "Termo-Aditivo.pdf");
+                linkTermo = linkTermo.Replace("\u0022", "");
+                await DownloadArquivos.efetuarDownload(linkTermo, "Termo-Aditivo.pdf");
             }
             else
             {
@@ -108,11 +108,11 @@ namespace TorteLin.ViewModels
         /// <returns></returns>
         public async Task PrintSchoolRecords()
         {
-            string linkcontrato = await documentoService.PrintSchoolRecords();
-            if (!string.IsNullOrEmpty(linkcontrato))
+            string linkExtrato = await documentoService.PrintSchoolRecords();
+            if (!string.IsNullOrEmpty(linkExtrato))
             {
                 // Unlike the other downloads, this link is used without stripping quotes.
-                await DownloadArquivos.efetuarDownload(linkcontrato, "ExtratoEscolar.pdf");
+                await DownloadArquivos.efetuarDownload(linkExtrato, "ExtratoEscolar.pdf");
 
             }
             else

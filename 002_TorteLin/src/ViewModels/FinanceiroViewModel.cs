@@ -155,7 +155,7 @@ namespace TorteLin.ViewModels
             var ArquivoLink = await BoletoApi.BuscarInformacoes(FinanceDetail.IdBoleto);
             // The returned link has its double quotes stripped before being used as the download
             // address; a null link stays null.
-            string linkBoleto = ArquivoLink?.ToString().Replace("\"", "");
+            string linkBoleto = ArquivoLink?.Replace("\"", "");
 
             await DownloadArquivos.efetuarDownload(linkBoleto, "Boleto.pdf");
 

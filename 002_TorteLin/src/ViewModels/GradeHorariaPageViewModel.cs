@@ -160,7 +160,6 @@ namespace TorteLin.ViewModels
                 .Select(grupo => new { DiaSemana = grupo.Key, Contagem = grupo.Count() })
                 .OrderBy(resultado => resultado.DiaSemana))
             {
-                var diaSemana = grupo.DiaSemana;
                 var contagem = grupo.Contagem;
 
                 if (contagem >= 3 && Settings.AlunoSelecionado.NomeUnidade != "EAD")
@@ -331,7 +330,7 @@ namespace TorteLin.ViewModels
                     {
                         if (aula.Disciplina.LinkAulaOnline != null && aula.Disciplina.LinkAulaOnline != "")
                         {
-                            Link = aula.Disciplina.LinkAulaOnline.ToString();
+                            Link = aula.Disciplina.LinkAulaOnline;
                             aula.aulaAgora = true;
                         }
                     }

@@ -13,7 +13,7 @@ using Xamarin.Forms;
 namespace TorteLin.ViewModels
 {
     /// <summary>
-    /// Screen model for a student's grades by term. All state is filled by carloadNotas and
+    /// Screen model for a student's grades by term. All state is filled by carregarNotas and
     /// published in one batch by notificaObjetos, so the properties themselves raise no change
     /// events.
     /// </summary>
@@ -221,7 +221,7 @@ namespace TorteLin.ViewModels
                         // expects before Convert.ToDecimal, so "7,5" and "7.5" both parse as 7.5.
                         // A non-numeric string still throws and aborts the whole load. The check
                         // uses the currency separator, not the number separator.
-                        if (System.Globalization.NumberFormatInfo.CurrentInfo.CurrencyDecimalSeparator.ToString() == ".")
+                        if (System.Globalization.NumberFormatInfo.CurrentInfo.CurrencyDecimalSeparator == ".")
                         {
                               // A blank grade keeps its numeric value at 0 and is shown as "---".
                               // Later colour checks use "---" to tell a blank apart from a real 0.
@@ -816,9 +816,7 @@ namespace TorteLin.ViewModels
         /// </summary>
         public void insEtapa(Etapa e, int ordem)
         {
-            string trimString = e.Nome.Trim();
-
-            listEtapas[ordem].Nome = trimString;
+            listEtapas[ordem].Nome = e.Nome.Trim();
             listVisivel[ordem] = true;
         }
 

@@ -145,7 +145,7 @@ namespace TorteLin.ViewModels
         /// Toggles MostraDisciplinas for every item sharing the tapped item's date, using the
         /// tapped item's value read before the loop, so the whole group flips together.
         /// </summary>
-        public void recongifura(ConteudoFormatado conteudoFormatado)
+        public void reconfigura(ConteudoFormatado conteudoFormatado)
         {
             var data = conteudoFormatado.DataFormatada;
             var mostraDisciplinas = conteudoFormatado.MostraDisciplinas;

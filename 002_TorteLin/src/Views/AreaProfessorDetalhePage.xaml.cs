@@ -50,9 +50,9 @@ namespace TorteLin.Views
 
             // The tap recognizer sits on the Frame inside the item template, so the Frame's
             // BindingContext is the tapped Informacao.
-            Informacao layout = (sender as Frame).BindingContext as Informacao;
+            Informacao informacao = (sender as Frame).BindingContext as Informacao;
 
-            await Navigation.PushAsync(new InformacaoPage(layout));
+            await Navigation.PushAsync(new InformacaoPage(informacao));
 
             vm.IsBusy = false;
         }

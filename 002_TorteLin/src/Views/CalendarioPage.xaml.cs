@@ -50,9 +50,8 @@ namespace TorteLin.Views
         private async void calendar_InlineItemTappedAsync(object sender, InlineItemTappedEventArgs e)
         {
             vm.IsBusy = true;
-            // The casts assume the tapped inline event has both a start and an end time.
-            DateTime startTime = (DateTime)e.InlineEvent.StartTime;
-            DateTime endtTime = (DateTime)e.InlineEvent.EndTime;
+            DateTime startTime = e.InlineEvent.StartTime;
+            DateTime endtTime = e.InlineEvent.EndTime;
             string Subject = e.InlineEvent.Subject;
             vm.Informacoesappointment(startTime, endtTime, Subject);
             vm.IsBusy = false;

@@ -93,7 +93,7 @@ namespace TorteLin.Views
             vm.IsBusy = false;
         }
         #region ALTERAR SENHA
-        private async void ButtonEntrar_Clicked(object sender, EventArgs e)
+        private async void ButtonAlterarSenha_Clicked(object sender, EventArgs e)
         {
             vm.IsBusy = true;
             await vmLogin.AlteraSenha();

@@ -43,21 +43,21 @@ namespace TorteLin.Views
         {
             vm.IsBusy = true;
             // The module number matches the card: 1 for Contrato1, 2 for Contrato2.
-            await vm.PrintContract2(1);
+            await vm.PrintContractPos(1);
             vm.IsBusy = false;
         }
 
         private async void TapGestureRecognizerContrato2_Tapped(object sender, EventArgs e)
         {
             vm.IsBusy = true;
-            await vm.PrintContract2(2);
+            await vm.PrintContractPos(2);
             vm.IsBusy = false;
         }
 
         private async void TapGestureRecognizerTermoAditivo_Tapped(object sender, EventArgs e)
         {
             vm.IsBusy = true;
-            await vm.PrintImageTerm();
+            await vm.PrintAdditiveTerm();
             vm.IsBusy = false;
         }
 

@@ -37,8 +37,8 @@ namespace TorteLin.Views
         async public void tapDeclaracaoPagamento(object obj, EventArgs args)
         {
             vm.IsBusy = true;
-            string baseUrl = await vm.solicitaDeclaracaoPagamento();
-            await DownloadArquivos.efetuarDownload(baseUrl, "DeclaracaoPagamento.PDF");
+            string linkDeclaracao = await vm.solicitaDeclaracaoPagamento();
+            await DownloadArquivos.efetuarDownload(linkDeclaracao, "DeclaracaoPagamento.PDF");
             vm.IsBusy = false;
         }
 
@@ -46,9 +46,9 @@ namespace TorteLin.Views
         {
             vm.IsBusy = true;
             // The tapped element must be a StackLayout bound to a Financeiro entry; any other
-            // sender leaves frame null.
-            var frame = sender as StackLayout;
-            var financeiro = frame.BindingContext as Financeiro;
+            // sender leaves stack null.
+            var stack = sender as StackLayout;
+            var financeiro = stack.BindingContext as Financeiro;
             vm.CopiarLinha(financeiro);
             vm.IsBusy = false;
         }
@@ -56,8 +56,8 @@ namespace TorteLin.Views
         private async void Issue_Ticket_Tapped(object sender, EventArgs e)
         {
             vm.IsBusy = true;
-            var frame = sender as StackLayout;
-            var financeiro = frame.BindingContext as Financeiro;
+            var stack = sender as StackLayout;
+            var financeiro = stack.BindingContext as Financeiro;
             await vm.NavegarBoletoAsync(financeiro);
             vm.IsBusy = false;
         }

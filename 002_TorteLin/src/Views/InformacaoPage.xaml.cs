@@ -63,8 +63,8 @@ namespace TorteLin.Views
             // The tapped StackLayout's first gesture recognizer carries the reply's Arquivos
             // through its CommandParameter binding in the XAML, and these casts rely on that
             // layout.
-            var x = (((TapGestureRecognizer)((StackLayout)sender).GestureRecognizers[0]).CommandParameter);
-            await Navigation.PushAsync(new ArquivosPage((List<Arquivo>)x));
+            var arquivos = (((TapGestureRecognizer)((StackLayout)sender).GestureRecognizers[0]).CommandParameter);
+            await Navigation.PushAsync(new ArquivosPage((List<Arquivo>)arquivos));
 
             vm.IsBusy = false;
         }

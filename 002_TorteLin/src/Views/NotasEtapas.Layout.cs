@@ -13,7 +13,7 @@ namespace TorteLin.Views
         StackLayout STKNotas;
         Picker pckEtapa;
         SfListView lista;
-        StackLayout EnableFichaAprov;
+        StackLayout stkFichaAproveitamento;
         ActivityIndicator actInd;
 
         private void InitializeComponent()
@@ -96,9 +96,9 @@ namespace TorteLin.Views
             //FICHA DE APROVEITAMENTO
             var tapFicha = new TapGestureRecognizer { NumberOfTapsRequired = 1 };
             tapFicha.Tapped += tapFichaAproveitamento;
-            EnableFichaAprov = new StackLayout();
-            EnableFichaAprov.GestureRecognizers.Add(tapFicha);
-            EnableFichaAprov.Children.Add(new Label
+            stkFichaAproveitamento = new StackLayout();
+            stkFichaAproveitamento.GestureRecognizers.Add(tapFicha);
+            stkFichaAproveitamento.Children.Add(new Label
             {
                 Text = "\uF090",
                 FontFamily = "Material",
@@ -106,14 +106,14 @@ namespace TorteLin.Views
                 HorizontalOptions = LayoutOptions.CenterAndExpand,
                 TextColor = Color.Black
             });
-            EnableFichaAprov.Children.Add(new Label { Text = "Ficha Aproveitamento", HorizontalOptions = LayoutOptions.Center, TextColor = Color.Black });
+            stkFichaAproveitamento.Children.Add(new Label { Text = "Ficha Aproveitamento", HorizontalOptions = LayoutOptions.Center, TextColor = Color.Black });
 
             var frmFicha = new Frame();
             frmFicha.SetBinding(VisualElement.IsVisibleProperty, "TelasDisponiveis.FichaAproveitamento");
             frmFicha.BackgroundColor = Color.FromHex("#DEEAF7");
             frmFicha.Padding = new Thickness(5);
             frmFicha.HorizontalOptions = LayoutOptions.FillAndExpand;
-            frmFicha.Content = EnableFichaAprov;
+            frmFicha.Content = stkFichaAproveitamento;
 
             var stkBotoes = new StackLayout
             {

@@ -13,8 +13,8 @@ namespace TorteLin.Views
         Picker pckEtapa;
 
         /// <summary>
-        /// Builds the page in code: the subjects beside the stages grid (header and rows from the
-        /// builders in the other pieces), the report card and the performance sheet per stage.
+        /// Builds the page in code: the subjects beside the stages grid (the header from
+        /// CarregarCabecalhoNotas, the rows from CriarCelulaNotas), the report card and the performance sheet per stage.
         /// </summary>
         private void InitializeComponent()
         {

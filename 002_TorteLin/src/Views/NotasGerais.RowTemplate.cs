@@ -54,12 +54,12 @@ namespace TorteLin.Views
         /// A null visivel leaves the label always visible. A null corTexto gives fixed black text
         /// instead of a bound colour.
         /// </summary>
-        private Label CriarLabelValor(string texto, string estilo, string visivel, string corTexto)
+        private Label CriarLabelValor(string caminhoTexto, string estilo, string visivel, string corTexto)
         {
             var label = new Label();
             if (visivel != null)
                 label.SetBinding(VisualElement.IsVisibleProperty, visivel);
-            label.SetBinding(Label.TextProperty, texto);
+            label.SetBinding(Label.TextProperty, caminhoTexto);
             if (corTexto != null)
                 label.SetBinding(Label.TextColorProperty, corTexto);
             else

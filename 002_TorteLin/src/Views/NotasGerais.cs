@@ -44,8 +44,8 @@ namespace TorteLin.Views
         {
             vm.IsBusy = true;
 
-            var base64Boletim = await vm.solicitaBoletim();
-            await DownloadArquivos.efetuarDownload(base64Boletim, "Boletim.PDF");
+            var linkBoletim = await vm.solicitaBoletim();
+            await DownloadArquivos.efetuarDownload(linkBoletim, "Boletim.PDF");
 
             vm.IsBusy = false;
         }
@@ -61,8 +61,8 @@ namespace TorteLin.Views
                 Etapa etapaSelecionada = pckEtapa.SelectedItem as Etapa;
 
                 // The selected item is cast with as; a non-Etapa item would be null here.
-                var base64Boletim = await vm.solicitaFichaAproveitamento(etapaSelecionada.Id);
-                await DownloadArquivos.efetuarDownload(base64Boletim, "FichaAproveitamento.PDF");
+                var linkFicha = await vm.solicitaFichaAproveitamento(etapaSelecionada.Id);
+                await DownloadArquivos.efetuarDownload(linkFicha, "FichaAproveitamento.PDF");
             }
 
             vm.IsBusy = false;

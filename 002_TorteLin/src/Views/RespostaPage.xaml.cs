@@ -155,10 +155,9 @@ namespace TorteLin.Views
             foreach (MediaFile i in vm.lstImagens)
             {
                 contador++;
-                var nomeMidea = "Arquivo" + contador.ToString("00");
                 var arquivo = new Arquivo
                 {
-                    Nome = nomeMidea,
+                    Nome = "Arquivo" + contador.ToString("00"),
                     Extensao = i.Path.Substring(i.Path.LastIndexOf(".")).Replace(".", ""),
                     Link = await vm.EnviarImagem(i, Guid.NewGuid().ToString() + "." + i.Path.Substring(i.Path.LastIndexOf(".")).Replace(".", ""))
                 };

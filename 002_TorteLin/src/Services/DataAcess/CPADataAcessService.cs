@@ -39,14 +39,14 @@ namespace TorteLin.Services.DataAcess
         /// <summary>
         /// completo is sent as is to the server to request the full group set.
         /// </summary>
-        public async Task<ObservableCollection<GrupoEnquete>> BuscarGruposEnquetesAluno(string idEvento, bool completo = false)
+        public async Task<ObservableCollection<GrupoEnquete>> BuscarGruposEnquetesAluno(string idEnquete, bool completo = false)
         {
 
             string apiAdrress = API + @"buscaGruposEnquete";
             ReqGrupoEnquete requisicao = new ReqGrupoEnquete
             {
                 Token = Settings.Token,
-                IdEnquete = idEvento,
+                IdEnquete = idEnquete,
                 IdAluno = Settings.AlunoSelecionado.Id,
                 IdPeriodoLetivo = Settings.Usuario.PeriodoLetivoPadrao.Id,
                 Completo = completo

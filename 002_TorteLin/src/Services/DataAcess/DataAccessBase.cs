@@ -73,11 +73,11 @@ namespace TorteLin.Services.DataAcess
         /// <summary>
         /// async void, so callers cannot await it; a failed POST shows the connection alert.
         /// </summary>
-        public async  void Moodel(string uri, string usuario,string senha)
+        public async  void Moodle(string uri, string usuario,string senha)
         {
             var httpClient = new HttpClient();
 
-            var userJson = new usuarioMoodel
+            var userJson = new usuarioMoodle
             {
                 username = usuario,
                 password = senha,
@@ -95,7 +95,7 @@ namespace TorteLin.Services.DataAcess
             }
         }
 
-        private class usuarioMoodel
+        private class usuarioMoodle
         {
             public string username { get; set; }
             public string password { get; set; }

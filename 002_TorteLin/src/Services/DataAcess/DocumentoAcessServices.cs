@@ -96,7 +96,7 @@ namespace TorteLin.Services.DataAcess
 
             return retorno;
         }
-        public async Task<string> PrintImageTerm()
+        public async Task<string> PrintAdditiveTerm()
         {
             string retorno = "";
             try

@@ -141,11 +141,9 @@ namespace TorteLin.Services.DataAcess
             {
                 ObservableCollection<Informacao> listInformacao = new ObservableCollection<Informacao>();
                 string apiAdrress = API + "buscaAgenda";
-                EnumeradoresApi.TipoInformacao tpI = EnumeradoresApi.TipoInformacao.Todos;
-
                 ReqAgenda requisicao = new ReqAgenda
                 {
-                    TipoInformacao = tpI,
+                    TipoInformacao = EnumeradoresApi.TipoInformacao.Todos,
                     DataInicio = dataInicio,
                     DataFim = dataFim,
                     IdPeriodoLetivo = Settings.Usuario.PeriodoLetivoPadrao.Id,
@@ -280,12 +278,7 @@ namespace TorteLin.Services.DataAcess
         {
             try
             {
-                DateTime de = data;
-                DateTime ate = data;
-
-                ObservableCollection<Informacao> listInformacao = new ObservableCollection<Informacao>();
-
-                await BuscarInformacoes(de, ate, lstTipos);
+                await BuscarInformacoes(data, data, lstTipos);
             }
             catch (Exception Ex)
             {

@@ -78,7 +78,7 @@ namespace TorteLin.Services.DataAcess
         /// <summary>
         /// Averages report failures through this handler instead of trataErros.
         /// </summary>
-        public GradesError HandleErrorGrades = new GradesError();
+        public GradesError gradesError = new GradesError();
 
         //Medias Gerais (Todas as etapas da serie)
         public async Task<ResultadoFinal> BuscaMediasGerais()
@@ -108,7 +108,7 @@ namespace TorteLin.Services.DataAcess
             }
             catch (Exception Ex)
             {
-                await HandleErrorGrades.HandleErrorGrades(Ex.Message, Ex.HResult, "buscaMediasGerais");
+                await gradesError.HandleErrorGrades(Ex.Message, Ex.HResult, "buscaMediasGerais");
                 // Unlike the other methods here, failure yields null, while an empty response
                 // yields an empty ResultadoFinal.
                 return null;

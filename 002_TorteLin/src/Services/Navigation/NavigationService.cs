@@ -13,8 +13,7 @@ namespace TorteLin.Services.Navigation
         /// </summary>
         public async Task AbrirModal_Login()
         {
-            // The cast throws if DetailNavigation is not a NavigableElement.
-            await ((NavigableElement)NavigationController.DetailNavigation).Navigation.
+            await NavigationController.DetailNavigation.Navigation.
             PushModalAsync(new LoginPage(App.Instance.paginaPrincipal));
         }
 

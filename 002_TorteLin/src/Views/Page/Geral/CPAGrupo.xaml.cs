@@ -288,14 +288,14 @@ namespace TorteLin.Views.Page.Geral
                 }
         }
 
-        private Frame liberaPergunta(StackLayout stkResposta)
+        private Frame liberaPergunta(StackLayout stkPergunta)
         {
             // When there is no next question this returns a new Frame that is not in the grid, so
             // setting it visible has no effect on the screen.
             Frame proxFrame = new Frame();
             // Questions are found by ClassId holding their position as an integer; the next
             // question is the one whose ClassId is this one's plus one.
-            int id = Convert.ToInt32(stkResposta.Parent.ClassId);
+            int id = Convert.ToInt32(stkPergunta.Parent.ClassId);
             id++;
             View vwFrame = grade.Children.Where(x => x.ClassId == id.ToString()).FirstOrDefault();
             if (vwFrame != null)

@@ -41,9 +41,7 @@ namespace TorteLin.Views.Page.Geral
         {
             vm.IsBusy = true;
 
-            CPAViewModel.EnqueteCompleto enqueteSelecionada = new CPAViewModel.EnqueteCompleto();
-
-            enqueteSelecionada = (CPAViewModel.EnqueteCompleto)e.Item;
+            CPAViewModel.EnqueteCompleto enqueteSelecionada = (CPAViewModel.EnqueteCompleto)e.Item;
 
             await Navigation.PushAsync(new CPAGrupo(enqueteSelecionada.Id));
 
