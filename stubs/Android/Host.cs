@@ -237,7 +237,12 @@ namespace Android.StandIn
                         Console.Error.WriteLine($"[host] {operations} operation(s) still running, {Requests.Out} request(s) out after 30 s");
                         return false;
                     }
-                    Monitor.Wait(queue, left);
+                    // Only replies are awaited: one that ended before its request was awaited went on inline and is never queued.
+                    if (operations == 0 && Requests.OnlyReplies)
+                    {
+                        if (!Monitor.Wait(queue, Requests.Grace)) Requests.GiveUpReplies();
+                    }
+                    else Monitor.Wait(queue, left);
                 }
                 item = queue.Dequeue();
             }
@@ -247,31 +252,42 @@ namespace Android.StandIn
     }
 
     // The app's HTTP requests in flight, from System.Net.Http's own events. A reply comes back to the looper as work, so the app is not idle while
-    // one is out, also when the task that sent it is not awaited (the menu's tabs wait on one). A request sent from the looper's thread counts
-    // until the thread that ends it has queued the awaiting code on the looper, as it does right after.
+    // one is out, also when the task that sent it is not awaited (the menu's tabs wait on one). A request sent from the looper's thread and ended
+    // on another counts on as a reply until that thread queues the awaiting code on the looper, as it does right after; if the request ended
+    // before it was awaited, the awaiting code went on inline on the looper's thread instead, so the reply is given up after a moment of quiet.
     sealed class Requests : EventListener
     {
+        internal static readonly TimeSpan Grace = TimeSpan.FromMilliseconds(250);
         static readonly AsyncLocal<bool> fromLooper = new();
-        [ThreadStatic] static int answering;
-        static int inFlight;
+        [ThreadStatic] static int answering, answeringRound;
+        static int inFlight, replies, round;
         static readonly Requests listener;
 
         // Listens from the looper's first post on, before the app sends anything.
         static Requests() => listener = new Requests();
 
-        internal static int Out => Volatile.Read(ref inFlight);
+        internal static int Out => Volatile.Read(ref inFlight) + Volatile.Read(ref replies);
+        internal static bool OnlyReplies => Volatile.Read(ref inFlight) == 0 && Volatile.Read(ref replies) > 0;
 
         internal static void Posted()
         {
             if (answering == 0) return;
-            Done(answering);
+            if (answeringRound == Volatile.Read(ref round)) Replied(answering);
             answering = 0;
+            Host.Looper?.Wake();
         }
 
-        static void Done(int count)
+        internal static void GiveUpReplies()
         {
-            Interlocked.Add(ref inFlight, -count);
-            Host.Looper?.Wake();
+            Interlocked.Increment(ref round);
+            Interlocked.Exchange(ref replies, 0);
+        }
+
+        static void Replied(int count)
+        {
+            int now;
+            do now = Volatile.Read(ref replies);
+            while (Interlocked.CompareExchange(ref replies, Math.Max(0, now - count), now) != now);
         }
 
         protected override void OnEventSourceCreated(EventSource source)
@@ -288,8 +304,15 @@ namespace Android.StandIn
             }
             else if (e.EventName == "RequestStop")
             {
-                if (fromLooper.Value && SynchronizationContext.Current is not MainLooper) answering++;
-                else Done(1);
+                if (fromLooper.Value && SynchronizationContext.Current is not MainLooper)
+                {
+                    var current = Volatile.Read(ref round);
+                    if (answeringRound != current) (answering, answeringRound) = (0, current);
+                    answering++;
+                    Interlocked.Increment(ref replies);
+                }
+                Interlocked.Decrement(ref inFlight);
+                Host.Looper?.Wake();
             }
         }
     }
